@@ -8,6 +8,9 @@ using System.Text;
 
 public class NetCoreWork : MonoBehaviour
 {
+	// clsRoomMember.nStatus: 0 waiting, 1 car chosen and ready, 2 in battle.
+	public enum status_id { CHOOSE_OK = 1 }
+
 	public static int g_n_ServerInitialized 			= 0;
 	private static UnityEngine.NetworkView g_networkView;
 

@@ -9,6 +9,13 @@ using System.Text;
 
 public class XML_DB : MonoBehaviour {
 
+	// Part types of g_lis_cardetail (nT) and the garage tabs.
+	public enum SAMPLE_WEAP { ITEM_CAR_ENGINE = 1, ITEM_CAR_TURBO = 2, ITEM_CAR_GEAR = 3, ITEM_CAR_WHEEL = 4, ITEM_CAR_BRAKE = 5, ITEM_CAR_SUSP = 6, ITEM_CAR_COLOR = 7, ITEM_CAR_SHIELD = 8 }
+	// Indexes into g_lis_BaseValue_S: ValueN is N.
+	public enum cs_s { Value66 = 66, Value69 = 69, Value149 = 149, Value150 = 150, Value151 = 151, Value153 = 153, Value167 = 167 }
+	// Values of g_nSel_PlatformID (0 google, 2 ios, 4 amazon).
+	public enum DB_PlatformID { DB_PLATFORM_PLAY = 0, DB_PLATFORM_IOS_SMARTPHONE = 2, DB_PLATFORM_IOS_TABLET = 4 }
+
 	public string g_snd_table_name = "SND_World";
 	public static Texture2D g_tex2d_profile = null;
 	public GameObject g_obj_camera = null;

@@ -350,38 +350,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	#endregion
 	
 	#region Language
-    /// <summary>
-    /// One language row: a sequence ID plus 39 text slots, s0 to s38.
-    /// </summary>
-    public class clsLang {
-        public int nSeqID;
-		
-        public string s0, s1, s2, s3, s4, s5, s6, s7, s8, s9;
-        public string s10, s11, s12, s13, s14, s15, s16, s17, s18, s19;
-        public string s20, s21, s22, s23, s24, s25, s26, s27, s28, s29;
-		public string s30, s31, s32, s33, s34, s35, s36, s37, s38;
-
-    } // end of class clsLang
 
     private List<clsLang> g_lis_Lang = new List<clsLang>();
 	#endregion
 	
 #region Rank
-     public class clsGGSGUIItems {
-        public iGUILabel g_gui_lb_PlayerName;
-        public iGUILabel g_gui_lb_Prize;
-        public iGUILabel g_gui_lb_Rank;
-        public iGUILabel g_gui_lb_Level;
-        public iGUILabel g_gui_lb_Score;
-        public iGUILabel g_gui_lb_Time;
-        public iGUILabel g_gui_lb_Pic;
-        public iGUIImage g_gui_im_Pic;
-        public iGUIImage g_gui_im_Flag, g_gui_im_FuelSaver, g_gui_im_SpeedGlader, g_gui_im_SafeKeeper;
-        public iGUIImage g_gui_im_bg;
-        public iGUILabel g_gui_lb_Zone;
-
-        public float gfPic_Angle;
-    } // end of clsGGSGUIItems
 
     /// <summary>
     /// Static, so the list is shared by every instance of this class and survives after the
@@ -390,18 +363,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
     public static List<clsGGSGUIItems> g_lis_GGSGUIItems = new List<clsGGSGUIItems>();
 
 	
-	public class clsResultGUIItems {
-        public iGUILabel g_gui_lb_Rank;
-        public iGUILabel g_gui_lb_Level, g_gui_lb_Skin;
-        public iGUILabel g_gui_lb_Score;
-        public iGUILabel g_gui_lb_Time;
-        public iGUILabel g_gui_lb_Prize, g_gui_lb_Name;
-
-        public iGUIImage g_gui_im_Face;
-        public float gfPic_Angle, g_f_Pic_tiring_angle;
-
-        public iGUIImage g_gui_im_bg;
-    } // end of clsResultGUIItems
     /// <summary>
     /// Static like g_lis_GGSGUIItems, so its contents are shared across instances.
     /// </summary>

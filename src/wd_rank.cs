@@ -345,7 +345,6 @@ public class wd_rank : MonoBehaviour
 			return ;
 		}
 
-		int i ;
 
 
 		int nID = 0 ;
@@ -356,7 +355,7 @@ public class wd_rank : MonoBehaviour
 		Boolean b_Need_Set = false ;
 
 
-		for (i = 0; i < g_lis_RANK_Items.Count; i ++) {
+		for (int i = 0; i < g_lis_RANK_Items.Count; i ++) {
 
 		
 			b_Need_Set = false ;

@@ -118,7 +118,7 @@ public class xmltext : MonoBehaviour {
 		return fSize;		
 	}
 
-    public string XML_Get_ITEM_Text(string strName, int nSeq)
+    public string XML_Get_ITEM_Text(string strName, int nSeq = 0)
     {
         string stRet = "none";
 
