@@ -195,8 +195,8 @@ public class NetCoreWork : MonoBehaviour
 		g_lis_RoomMemeber[0].sGID			= XML_DB.g_sRec_GID;
 		g_lis_RoomMemeber[0].nImagePicker	= XML_DB.g_n_ImagePicker_SelectDone;
 		g_lis_RoomMemeber[0].nMod			= XML_DB.g_nMod;
-		g_lis_RoomMemeber[0].sFBID			= welvitra_fb_work.g_str_User_ID;
-		g_lis_RoomMemeber[0].sTTID			= welvitra_tt_work.g_str_User_ID;
+		g_lis_RoomMemeber[0].sFBID			= cdo_fb_work.g_str_User_ID;
+		g_lis_RoomMemeber[0].sTTID			= cdo_tt_work.g_str_User_ID;
 		g_lis_RoomMemeber[0].tex2d_profile	= XML_DB.g_tex2d_profile;
 
 		g_n_ChatRoomSeqID 					= 0;
@@ -655,8 +655,8 @@ public class NetCoreWork : MonoBehaviour
 		sAbc += "$" + XML_DB.Convert_String2base64(g_str_Name);
 		sAbc += "$" + XML_DB.g_n_ImagePicker_SelectDone;
 		sAbc += "$" + XML_DB.g_nMod;
-		sAbc += "$" + XML_DB.Convert_String2base64(welvitra_fb_work.g_str_User_ID);
-		sAbc += "$" + XML_DB.Convert_String2base64(welvitra_tt_work.g_str_User_ID);
+		sAbc += "$" + XML_DB.Convert_String2base64(cdo_fb_work.g_str_User_ID);
+		sAbc += "$" + XML_DB.Convert_String2base64(cdo_tt_work.g_str_User_ID);
 		sAbc += "$" + XML_DB.Convert_String2base64(XML_DB.g_sRec_GID);
 		sAbc += "$" + g_n_Server;
 		print (sAbc);
@@ -800,7 +800,7 @@ public class NetCoreWork : MonoBehaviour
 			string _n_tmpLevel = XML_DB.g_lis_Scene[g_n_Sel_Track].strLoadScene; 
 			XML_DB.g_n_Offline_Total ++;
 			XML_DB.Q_DataSave();
-			welvitra_adv_work.Act_Hide_Banner();
+			cdo_adv_work.Act_Hide_Banner();
 			g_b_ReqLoadLevel = true;
 		}
 	}

@@ -542,7 +542,7 @@ public partial class iGUICode_World : MonoBehaviour
         // 4 are not guarded by it.
         if (g_b_Disable_Admob == false)
         {
-          welvitra_adv_work.Act_Show_Banner(); }
+          cdo_adv_work.Act_Show_Banner(); }
 
         // When front sharing is on, button57 is disabled.
         if (XML_DB.g_b_FrontFB_Sharing == true)
@@ -562,7 +562,7 @@ public partial class iGUICode_World : MonoBehaviour
         g_PostText = XML_DB.g_lis_BaseValue_S[190].sValue;
         g_GetIndvDailyTotalUrl = XML_DB.g_lis_BaseValue_S[191].sValue;
 
-        welvitra_adv_work.Act_Show_Banner();
+        cdo_adv_work.Act_Show_Banner();
 
         // The banks are sized 140 and 95. These sizes are separate from the label and button lists
         // that are filled in step 4.
@@ -594,7 +594,7 @@ public partial class iGUICode_World : MonoBehaviour
       case 4:
         Add_Label_To_Bank();
 
-        welvitra_adv_work.Act_Show_Banner();
+        cdo_adv_work.Act_Show_Banner();
 
         break;
 
@@ -664,11 +664,11 @@ public partial class iGUICode_World : MonoBehaviour
         // The two checks run in order, so when both IDs are longer than five characters the
         // twitter image wins because it is assigned last. When neither ID is long enough, the
         // button image is left unchanged.
-        if (welvitra_fb_work.g_str_User_ID.Length > 5)
+        if (cdo_fb_work.g_str_User_ID.Length > 5)
         {
           button57.label.image = Resources.Load("facebook") as Texture;
         }
-        if (welvitra_tt_work.g_str_User_ID.Length > 5)
+        if (cdo_tt_work.g_str_User_ID.Length > 5)
         {
           button57.label.image = Resources.Load("twitter") as Texture;
         }
@@ -733,7 +733,7 @@ public partial class iGUICode_World : MonoBehaviour
 
       default:
         //initialize billing set
-        g_b_BillReady = welvitra_iap_work.g_b_Bill_Support;
+        g_b_BillReady = cdo_iap_work.g_b_Bill_Support;
         // Jumping the counter to 1000 ends the sequence. It becomes 1001 after the increment
         // below, which is past the guard of 800, so no later step runs again.
         g_n_OneByFrame_Start = 1000;
