@@ -40,6 +40,7 @@ public class iGUICode_Welcome : MonoBehaviour
         if (g_fOpacity < 0f)
         {
             PreviewLabs.PlayerPrefs.SetInt("WordGUIStatus", 555);
+            XML_DB.g_n_WordGUIStatus = 555;
             GlobalParam.g_nWorldGUIStage = 10;
             Application.LoadLevel(1);
         }
