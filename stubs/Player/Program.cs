@@ -11,6 +11,9 @@ namespace Player
 	{
 		public static int Main()
 		{
+			// A phone's own culture: "c0" money labels read "$2,000".
+			System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-US");
+			System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
 			Process server = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER")) ? StartServer() : null;
 			if (server != null) AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop(server);
 			try

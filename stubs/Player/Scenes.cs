@@ -10,6 +10,7 @@ namespace Player
 		{
 			StandInScenes.Register(0, "Welcome", BuildWelcome);
 			StandInScenes.Register(1, "World", BuildWorld);
+			RaceScene.RegisterAll();
 		}
 
 		public static void BuildWelcome()
@@ -20,9 +21,6 @@ namespace Player
 			root.Bind(code);
 		}
 
-		// The menu scene; its objects come with the World issue.
-		public static void BuildWorld()
-		{
-		}
+		public static void BuildWorld() { WorldScene.Build(); }
 	}
 }
