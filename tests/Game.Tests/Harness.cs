@@ -42,7 +42,7 @@ namespace Game.Tests
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
 			{ RedirectStandardOutput = true, RedirectStandardInput = true, RedirectStandardError = true, UseShellExecute = false };
 			psi.Environment["GAME_DATA_DIR"] = dataDir;
-			if (server != null) psi.Environment["GAME_SERVER"] = server;
+			psi.Environment["GAME_SERVER"] = server;
 			foreach ((string k, string v) in env) psi.Environment[k] = v;
 			using (Process p = Process.Start(psi))
 			{
@@ -53,6 +53,41 @@ namespace Game.Tests
 				p.WaitForExit();
 				return output + err.Result;
 			}
+		}
+	}
+
+	// A shared game server for the tests of one class.
+	public sealed class ServerFixture : IDisposable
+	{
+		public readonly ServerProcess Server = new ServerProcess();
+		public string Url { get { return Server.Url; } }
+		public void Dispose() { Server.Dispose(); }
+	}
+
+	[Xunit.CollectionDefinition("scene loop", DisableParallelization = true)]
+	public class SceneLoopCollection { }
+
+	// The Player's scene loop in the test process, for tests that must call a stand-in themselves.
+	// The scripts' static state lives on between these tests, as it does in one run of the app.
+	public static class SceneLoop
+	{
+		static bool s_registered;
+
+		public static void Start(string dataDir, string server)
+		{
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			Environment.SetEnvironmentVariable("GAME_SERVER", server);
+			UnityEngine.StandInSettings.DataDir = dataDir;
+			if (!s_registered) { Player.Scenes.RegisterAll(); s_registered = true; }
+			UnityEngine.StandInPlayer.Reset();
+			UnityEngine.StandInPlayer.LoadFirstScene();
+		}
+
+		public static string Run(string commands)
+		{
+			StringWriter output = new StringWriter();
+			Player.Commands.Run(new StringReader(commands), output);
+			return output.ToString();
 		}
 	}
 }
