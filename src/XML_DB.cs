@@ -2415,7 +2415,7 @@ public class XML_DB : MonoBehaviour {
 					Q_DataSave();
 					ACH_Trigger_ByValue(20,g_n_Acc_OnlineDay);
 				}
-				else {
+				else if (g_nYDay != g_n_LastOnlineDate) {
 					g_n_LastOnlineDate = g_nYDay;
 					g_n_Acc_OnlineDay = 0;
 					Q_DataSave();
