@@ -4,9 +4,9 @@ using iGUI;
 
 /// <summary>
 /// Drives the achievements screen (container44): six reusable rows in scrollView7 show the medals
-/// of the selected tab. Tab 0 lists every medal with the player's own state, tab 1 only the medals
-/// the player has won, tab 2 the medals of friends. The results come from XML_DB's
-/// Get_Achieve_User and Get_Achieve_Friends.
+/// of the selected tab. Tab 0 (button180, "my medals") lists only the medals the player has won,
+/// tab 1 (button181, "all medals") every medal with the player's own state, tab 2 the medals of
+/// friends. The results come from XML_DB's Get_Achieve_User and Get_Achieve_Friends.
 /// </summary>
 public class wd_ach : MonoBehaviour {
 
@@ -174,7 +174,7 @@ public class wd_ach : MonoBehaviour {
 					clsWon = clsR;
 				}
 			}
-			if (g_Achieve_nType == 1 && clsWon == null) continue;
+			if (g_Achieve_nType == 0 && clsWon == null) continue;
 			Achieve_Data_Add(i, clsWon);
 		}
 	}

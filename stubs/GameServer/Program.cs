@@ -227,8 +227,8 @@ static class Program
 		}
 		if (path.StartsWith(PromoPath, StringComparison.Ordinal))
 		{
-			Match m = Regex.Match(path.Substring(PromoPath.Length), @"^promo(\d)\.png$");
-			if (m.Success) Send(c, 200, "image/png", Png(64, 32, int.Parse(m.Groups[1].Value)));
+			byte[] png;
+			if (PromoPics.TryGetValue(path.Substring(PromoPath.Length), out png)) Send(c, 200, "image/png", png);
 			else Send(c, 404, "text/plain", Encoding.UTF8.GetBytes("none"));
 			return;
 		}
@@ -277,9 +277,11 @@ static class Program
 		Routes[new Uri(S[99]).AbsolutePath] = GetChat;
 		Routes[new Uri(S[100]).AbsolutePath] = ChatUnread;
 		Routes[new Uri(S[186]).AbsolutePath] = AddCoins;
+		Routes[new Uri(S[241]).AbsolutePath] = VerifyPurchase;
 		Routes[new Uri(S[98]).AbsolutePath] = f => Social(f, 151, "sFBID", S[272]);
 		Routes[new Uri(S[116]).AbsolutePath] = f => Social(f, 63, "sTTID", S[274]);
 		Routes[new Uri(S[185]).AbsolutePath] = Promo;
+		foreach (string[] e in PromoList) PromoPics[e[5] + ".png"] = Png(64, 32, int.Parse(e[0]));
 	}
 
 	// ---- start-up and accounts ----
@@ -564,6 +566,16 @@ static class Program
 	}
 
 	// ---- coins, promotion ----
+	// Store purchase verification: a signed order of a product the game sells (coin packs S[72..76], race item packs
+	// S[90..92], the race item S[123], race upgrades S[130..135]) for a stored player.
+	static string VerifyPurchase(NameValueCollection f)
+	{
+		string sku = f["sku"] ?? "", order = f["orderId"] ?? "", gid = F(f, 152);
+		if (!Signed(f, 153, sku + order + (f["purchaseTime"] ?? "") + (f["payload"] ?? "") + gid)) return Wrap(S[243], "");
+		if (order.Length == 0 || (Array.IndexOf(S, sku, 72, 5) < 0 && Array.IndexOf(S, sku, 90, 3) < 0 && S[123] != sku && Array.IndexOf(S, sku, 130, 6) < 0) || Player("nGID", gid) == null) return Wrap(S[242], "");
+		return Wrap(S[240], Rec("Pxy0", order));
+	}
+
 	static string AddCoins(NameValueCollection f)
 	{
 		string gid = F(f, 152), name64 = F(f, 149);
@@ -572,17 +584,25 @@ static class Program
 		return Wrap(S[283], Rec("Pxy0", "Done"));
 	}
 
+	// The promotion entries the server keeps (ID, Visible, ADVPos0..2, picture name, game page) and their pictures.
+	const int PromoVersion = 2;
+	static readonly string[][] PromoList = {
+		new[] { "1", "1", "0", "3", "6", "promo_tankarena", "/games/tank-arena" },
+		new[] { "2", "1", "1", "4", "7", "promo_skyrally", "/games/sky-rally" },
+		new[] { "3", "1", "2", "5", "8", "promo_minedash", "/games/mine-dash" },
+	};
+	static readonly Dictionary<string, byte[]> PromoPics = new Dictionary<string, byte[]>();
+
 	static string Promo(NameValueCollection f)
 	{
 		StringBuilder b = new StringBuilder("<ADVLIST>");
-		for (int i = 1; i <= 3; i++)
+		foreach (string[] e in PromoList)
 		{
-			b.Append("<ADV><ID>" + i + "</ID><Visible>1</Visible><ADVPos0>" + (3 * i - 3) + "</ADVPos0><ADVPos1>" + (3 * i - 2) +
-				"</ADVPos1><ADVPos2>" + (3 * i - 1) + "</ADVPos2><PIC_NAME>promo" + i + "</PIC_NAME><PIC_LNK>" + Host + PromoPath + "promo" + i +
-				".png</PIC_LNK><LNK_GP>" + Host + "/games/" + i + "/gp</LNK_GP><LNK_IOS>" + Host + "/games/" + i + "/ios</LNK_IOS><LNK_AMZ>" +
-				Host + "/games/" + i + "/amz</LNK_AMZ></ADV>");
+			b.Append("<ADV><ID>" + e[0] + "</ID><Visible>" + e[1] + "</Visible><ADVPos0>" + e[2] + "</ADVPos0><ADVPos1>" + e[3] + "</ADVPos1><ADVPos2>" +
+				e[4] + "</ADVPos2><PIC_NAME>" + e[5] + "</PIC_NAME><PIC_LNK>" + Host + PromoPath + e[5] + ".png</PIC_LNK><LNK_GP>" + Host + e[6] +
+				"/gp</LNK_GP><LNK_IOS>" + Host + e[6] + "/ios</LNK_IOS><LNK_AMZ>" + Host + e[6] + "/amz</LNK_AMZ></ADV>");
 		}
-		return "NEWGP_2@" + b.Append("</ADVLIST>");
+		return "NEWGP_" + PromoVersion + "@" + b.Append("</ADVLIST>");
 	}
 
 	static byte[] Png(int w, int h, int seed)

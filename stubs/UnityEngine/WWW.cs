@@ -1,4 +1,4 @@
-// Working stand-in for the Unity engine: WWW and WWWForm as real asynchronous HTTP requests, all sent to the loopback server named by GAME_SERVER (path and query kept).
+// Working stand-in for the Unity engine: WWW and WWWForm as real asynchronous HTTP requests, all sent to the loopback server named by GAME_SERVER (path and query kept); file:// URLs read the local file.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -57,6 +57,12 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
+			if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+			{
+				try { m_bytes = System.IO.File.ReadAllBytes(System.IO.Path.GetFullPath(url.Substring(7))); }
+				catch (Exception e) { m_error = e.Message; }
+				m_done = true; return;
+			}
 			string target = Target(url, out string why);
 			if (target == null) { m_error = why; m_done = true; return; }
 			HttpRequestMessage req = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, target);
