@@ -1462,8 +1462,8 @@ public class wd_cardetail : MonoBehaviour
 				
 		}
 		
-		g_igui_wd.button100.setEnabled(false);
-		g_igui_wd.button101.setEnabled(false);
+		g_igui_wd.button100.setEnabled(true);
+		g_igui_wd.button101.setEnabled(true);
 		// Arrows are bounded by the table's level count for this part type. nValue_arrow - 1 is
 		// the top level.
 		int nValue_arrow = XML_DB.Get_Max_CarDetail_Parts(_type);
