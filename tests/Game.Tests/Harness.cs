@@ -79,6 +79,8 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("GAME_SERVER", server);
 			UnityEngine.StandInSettings.DataDir = dataDir;
 			if (!s_registered) { Player.Scenes.RegisterAll(); s_registered = true; }
+			// A new data folder is a new device: no guest account kept from an earlier start.
+			XML_DB.g_str_Anon_Login = XML_DB.g_str_Anon_Pass = "";
 			UnityEngine.StandInPlayer.Reset();
 			UnityEngine.StandInPlayer.LoadFirstScene();
 		}
@@ -88,6 +90,48 @@ namespace Game.Tests
 			StringWriter output = new StringWriter();
 			Player.Commands.Run(new StringReader(commands), output);
 			return output.ToString();
+		}
+	}
+
+	// A Player child that keeps running between batches of commands (two Players must take turns to talk);
+	// each batch ends with `scene`, and its output is read up to that scene line.
+	public sealed class PlayerSession : IDisposable
+	{
+		readonly Process m_proc;
+		readonly System.Text.StringBuilder m_errors = new System.Text.StringBuilder();
+
+		public string Errors { get { lock (m_errors) return m_errors.ToString(); } }
+
+		public PlayerSession(string dataDir, string server, params (string, string)[] env)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
+			{ RedirectStandardOutput = true, RedirectStandardInput = true, RedirectStandardError = true, UseShellExecute = false };
+			psi.Environment["GAME_DATA_DIR"] = dataDir;
+			psi.Environment["GAME_SERVER"] = server;
+			foreach ((string k, string v) in env) psi.Environment[k] = v;
+			m_proc = Process.Start(psi);
+			m_proc.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_errors) m_errors.AppendLine(e.Data); };
+			m_proc.BeginErrorReadLine();
+		}
+
+		public string Do(string commands)
+		{
+			m_proc.StandardInput.Write(commands + "scene\n");
+			m_proc.StandardInput.Flush();
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			string line;
+			while ((line = m_proc.StandardOutput.ReadLine()) != null)
+			{
+				sb.AppendLine(line);
+				if (System.Text.RegularExpressions.Regex.IsMatch(line, "^[0-9]+ (Welcome|World|Track_[0-9]+)$")) break;
+			}
+			return sb.ToString();
+		}
+
+		public void Dispose()
+		{
+			try { m_proc.StandardInput.Close(); if (!m_proc.WaitForExit(10000)) m_proc.Kill(true); } catch (InvalidOperationException) { }
+			m_proc.Dispose();
 		}
 	}
 }

@@ -217,7 +217,7 @@ namespace Game.Tests
 			Assert.Contains("enabled=True", Shown(o, "container28")[0]);
 			Assert.Contains("text=\"1\"", Shown(o, "label132")[0]);
 			Assert.Contains("text=\"0\"", Shown(o, "label132")[1]);
-			Assert.Contains("text=\"$3,000\"", Shown(o, "label55")[0]);
+			Assert.Contains("text=\"$22,000\"", Shown(o, "label55")[0]);
 		}
 
 		[Fact]
