@@ -1174,12 +1174,12 @@ public class CarAI_CKIT : MonoBehaviour {
 					
 			if(g_n_Nitro_Stage == 1)
 			{
-				gcomp_JCtrl.maxSpeed					=	g_f_MaxSpeed * g_turbo_f_boost * g_f_road_speed_factor;
+				gcomp_JCtrl.maxSpeed					=	g_f_MaxSpeed * g_turbo_f_boost * g_f_road_speed_factor * g_f_CPU_Car_Speed_T2;
 				gcomp_JCtrl.MaxEngineRPM				=	g_f_Max_RPM * g_turbo_f_boost;
 			}
 			else
 			{
-				gcomp_JCtrl.maxSpeed					=	g_f_MaxSpeed * g_f_road_speed_factor;
+				gcomp_JCtrl.maxSpeed					=	g_f_MaxSpeed * g_f_road_speed_factor * g_f_CPU_Car_Speed_T2;
 				gcomp_JCtrl.MaxEngineRPM				=	g_f_Max_RPM;
 			}
 		}

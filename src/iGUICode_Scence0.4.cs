@@ -355,7 +355,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         {
             for (int i = 1; i < g_nTotalCar; i++)
             {
-                g_scpt_PlayerAI.g_f_CPU_Car_Speed_T2 = _SpeedVal;
+                gobjs_Car[i].GetComponent<CarAI_CKIT>().g_f_CPU_Car_Speed_T2 = _SpeedVal;
             }
         }
     }

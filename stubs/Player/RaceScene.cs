@@ -67,6 +67,10 @@ namespace Player
 			code.bgmMusic = gui.AddComponent<AudioSource>();
 			code.bgmMusic.clip = Resources.Load<AudioClip>("snd/bgm_race");
 			root.Bind(code);
+			code.button1.rect = new Rect(0f, 470f, 250f, 250f);			// touch areas the code polls: left, right, shield
+			code.button2.rect = new Rect(250f, 470f, 250f, 250f);
+			code.button8.rect = new Rect(1030f, 470f, 250f, 250f);
+			code.image4.rect = new Rect(1050f, 20f, 210f, 210f);			// the minimap the car markers are placed on
 
 			new GameObject("Spline").AddComponent<Spline>().points = wp.Select(w => w[0]).ToList();
 			new GameObject("ShieldGauge").AddComponent<ProgressBar.ProgressRadialBehaviour>();

@@ -78,6 +78,7 @@ namespace iGUI
 			string why = Blocked(e);
 			if (why != null) return why;
 			e.pressed = true;
+			Touches();
 			Fire(e, "ClickDown");
 			return null;
 		}
@@ -87,6 +88,7 @@ namespace iGUI
 			iGUIElement e = Find(name);
 			if (e == null) return "no element " + name;
 			e.pressed = false;
+			Touches();
 			string why = Blocked(e);
 			if (why != null) return why;
 			FireUp(e);
@@ -94,6 +96,16 @@ namespace iGUI
 		}
 
 		public static bool IsPressed(iGUIElement e) { return e && e.pressed; }
+
+		// A held element is a finger on the centre of its rect (Input.touches, y from the bottom).
+		static void Touches()
+		{
+			List<Touch> t = new List<Touch>();
+			foreach (iGUIRoot r in Live())
+				foreach (iGUIElement e in r.elements)
+					if (e && e.pressed) t.Add(new Touch { position = new Vector2(e.rect.x + e.rect.width / 2f, Screen.height - e.rect.y - e.rect.height / 2f) });
+			Input.touches = t.ToArray();
+		}
 
 		public static string Set(string name, string value)
 		{
