@@ -7,7 +7,7 @@ namespace Game.Tests
 		readonly ServerFixture m_server;
 		public RaceTests(ServerFixture server) { m_server = server; }
 
-		internal const string GuestToRace = "frames 200\nclick button188\nframes 200\nclick button61\nframes 10\nclick button98\nframes 5\nclick button12\nframes 5\nclick button16\nframes 5\nclick button29\nframes 100\n";
+		internal const string GuestToRace = "frames 200\nclick button188\nframes 400\nclick button61\nframes 10\nclick button98\nframes 5\nclick button12\nframes 5\nclick button16\nframes 5\nclick button29\nframes 100\n";
 
 		[Fact]
 		public void RaceStartsFromTheMenuAfterTheCountdown()
