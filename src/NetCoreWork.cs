@@ -213,7 +213,8 @@ public class NetCoreWork : MonoBehaviour
 	private IPEndPoint remote_end;
     private string server_ip = "none";
     private int startup_port = 16801;
-    private IPAddress group_address = IPAddress.Parse("224.0.0.224");
+    private IPAddress group_address = IPAddress.Parse(Environment.GetEnvironmentVariable("LAN_BEACON") ?? "127.0.0.1");
+    private bool g_b_Multicast { get { return (group_address.GetAddressBytes()[0] & 0xF0) == 224; } }
 
     public static int server_port 	= 16800;
 	public static int g_n_WIFI_ConStage = 0; //1 server 11 client
@@ -227,7 +228,7 @@ public class NetCoreWork : MonoBehaviour
 			{
 				g_b_WiFIUDP_Join = false;
 				print ("del udp");
-				udp_client.DropMulticastGroup(group_address);
+				if (g_b_Multicast) udp_client.DropMulticastGroup(group_address);
 			}
 			if (XML_DB.g_GV_GameMode == 20)
 				udp_client.Close();
@@ -306,7 +307,7 @@ public class NetCoreWork : MonoBehaviour
 		{
 			remote_end = new IPEndPoint(IPAddress.Any, startup_port);
 			udp_client = new UdpClient(remote_end);
-			udp_client.JoinMulticastGroup(group_address);
+			if (g_b_Multicast) udp_client.JoinMulticastGroup(group_address);
 			udp_client.BeginReceive(ServerLookup, null);
 			g_b_WiFIUDP_Join = true;
 		}
@@ -316,7 +317,7 @@ public class NetCoreWork : MonoBehaviour
 	IEnumerator StartBroadcast()
 	{
 		udp_client = new UdpClient();
-		udp_client.JoinMulticastGroup(group_address);
+		if (g_b_Multicast) udp_client.JoinMulticastGroup(group_address);
 		
 		remote_end = new IPEndPoint(group_address, startup_port);
 		while (true)

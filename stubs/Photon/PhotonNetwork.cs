@@ -63,6 +63,12 @@ public static class PhotonNetwork
 		return true;
 	}
 
+	// A room that another client holds (tests only): it is listed and can be joined.
+	public static void AddRoomForTest(string roomName, int playerCount)
+	{
+		s_rooms.Add(new RoomInfo { name = roomName, playerCount = playerCount, maxPlayers = 6, visible = true, open = true, lastActor = playerCount, masterID = 1 });
+	}
+
 	public static bool LeaveRoom()
 	{
 		if (s_room == null) return false;

@@ -51,6 +51,7 @@ namespace UnityEngine
 			WWW.StandInWaitIdle(30000);
 			Time.Advance();
 			Input.NextFrame();
+			Network.StandInPoll();
 			int n = s_behaviours.Count;
 			for (int i = 0; i < n; i++)
 			{
@@ -116,6 +117,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Resources.Reset();
+			Network.StandInReset();
 		}
 
 		public static bool SendMessage(GameObject target, string methodName, params object[] args)
