@@ -186,21 +186,60 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SurvivalPaysPastTheTargetDistanceAndChasePaysPastTheTargetLead()
+		{
+			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
+			SceneLoop.Run(Racing.Replace("click button12", "click button13"));
+			int money = XML_DB.g_obs_nMoney;
+			AfterHudTick();
+			for (int i = 0; i < 20 && !SceneLoop.Run("show container2\n").Contains("enabled=True"); i++) { DriveLap(Player()); SceneLoop.Run("frames 10\n"); }
+			string o = SceneLoop.Run("frames 20\nshow\n");
+			Assert.Contains("label8 Label \"800\"", o);
+			int score = XML_DB.lis_SceneData[0].nScore2;
+			Assert.Contains("label6 Label \"" + score + "\"", o);
+			Assert.InRange(score, 2900, 2999);
+			Assert.Contains("image27 Image image=game/over_ui_perfect_ENG", o);
+			Assert.Equal(money + 800, (int)XML_DB.g_obs_nMoney);
+			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
+			SceneLoop.Run(Racing.Replace("click button12", "click button14"));
+			money = XML_DB.g_obs_nMoney;
+			AfterHudTick();
+			DriveLap(Player());
+			o = SceneLoop.Run("frames 20\nshow\n");
+			Assert.Contains("label8 Label \"$900\"", o);
+			score = XML_DB.lis_SceneData[0].nScore3;
+			Assert.Contains("label6 Label \"" + score + "\"", o);
+			Assert.InRange(score, (int)(gDat_Battle.g_fLen_Track * 24f) - 200, (int)(gDat_Battle.g_fLen_Track * 24f) - 1);
+			Assert.Contains("image27 Image image=game/over_ui_good_ENG", o);
+			Assert.Equal(money + 900, (int)XML_DB.g_obs_nMoney);
+		}
+
+		[Fact]
 		public void AfterTheRaceMoreInfoAndTheNextTrack()
 		{
 			Race(PlayerRun.NewDataDir(), m_server.Url);
 			Finish();
 			Assert.Contains("label82 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"1.3.2\"", SceneLoop.Run("click button5\nframes 2\nshow label82\n"));
 			Assert.Contains("container12 Container root=iGUICode_Scence0 enabled=True", SceneLoop.Run("click button39\nframes 2\nshow container12\n"));
-			Assert.Contains("3 Track_01", SceneLoop.Run("click button40\nframes 5\nscene\n"));
+			string o = SceneLoop.Run("click button4\nframes 5\nscene\nframes 400\nshow container2\nshow label1\n");
+			Assert.Contains("2 Track_00", o);
+			Assert.Contains("container2 Container root=iGUICode_Scence0 enabled=False", o);
+			Assert.Contains("text=\"1  /  1\"", o);
+			Finish();
+			Assert.Contains("3 Track_01", SceneLoop.Run("click button40\nframes 5\nscene\nframes 400\n"));
+			Finish();
+			Assert.Contains("4 Track_02", SceneLoop.Run("click button42\nframes 5\nscene\nframes 400\n"));
+			Assert.Contains("1 World", SceneLoop.Run("click button21\nframes 15\nscene\n"));
 		}
 
 		[Fact]
 		public void PauseResumesRestartsAndGoesHome()
 		{
-			string o = PlayerRun.Run(Racing + "click image5\nframes 2\nshow container3\nclick button6\nframes 2\nshow container3\nframes 10\nclick image5\nclick button14\nframes 5\nscene\nframes 300\nshow label1\nclick image5\nclick button15\nframes 5\nscene\n", PlayerRun.NewDataDir(), m_server.Url);
+			string o = PlayerRun.Run(Racing + "click image5\nframes 2\nshow container3\nclick button29\nframes 2\nshow label82\nclick button19\nframes 2\nshow label82\nshow container7\nclick button6\nframes 2\nshow container3\nframes 10\nclick image5\nclick button14\nframes 5\nscene\nframes 300\nshow label1\nclick image5\nclick button15\nframes 5\nscene\n", PlayerRun.NewDataDir(), m_server.Url);
 			Assert.Contains("container3 Container root=iGUICode_Scence0 enabled=True", o);
 			Assert.Contains("container3 Container root=iGUICode_Scence0 enabled=False", o);
+			Assert.Matches("(?s)label82 [^\n]*text=\"1\\.0\\.0\".*label82 [^\n]*text=\"1\\.0\"", o);
+			Assert.Contains("container7 Container root=iGUICode_Scence0 enabled=False", o);
 			Assert.Contains("2 Track_00", o);
 			Assert.Contains("1 World", o);
 		}
