@@ -22,7 +22,7 @@ namespace Game.Tests
 			StartMenu();
 			Assert.Equal(6, XML_DB.g_lis_Car.Count);
 			Assert.Equal(9, XML_DB.g_lis_Item.Count);
-			Assert.Equal(16, XML_DB.lis_SceneData.Count);
+			Assert.Equal(18, XML_DB.lis_SceneData.Count);
 			Assert.Equal("ShowCar", (string)XML_DB.g_lis_BaseValue_S[78].sValue);
 		}
 

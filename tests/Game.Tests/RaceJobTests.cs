@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -121,6 +122,25 @@ namespace Game.Tests
 			Assert.Contains("container7 Container root=iGUICode_Scence0 enabled=True", o);
 			Assert.Contains("text=\"Tap an item to buy it\"", o);
 			Assert.Equal(0f, Time.timeScale);
+		}
+
+		// Stage 2 (track 16 on) with launcher L-4 ("1_1_1_1"): the extra missile buttons are on and fire.
+		[Fact]
+		public void StageTwoMissileButtonsFireWithTheFullLauncherAndTakeOneEach()
+		{
+			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
+			SceneLoop.Run(Racing.Substring(0, Racing.IndexOf("click button16")));
+			XML_DB.clsCarData car = XML_DB.lis_CarData[XML_DB.g_nCarSel];
+			car.nWD_Sel_Launcher = car.nWD_L_Launcher = 3;
+			XML_DB.WeaponDetail_Buy_In(XML_DB.g_nCarSel, 0, 0, 3);
+			XML_DB.lis_SceneData[16].nLock = 0;
+			XML_DB.g_nRec_Item_Missile_SRAM_S = XML_DB.g_nRec_Item_Missile_LRCM_S = XML_DB.g_nRec_Item_Missile_AMM_G = XML_DB.g_nRec_Item_Missile_AMM_S = 5;
+			Assert.Contains("18 Track_16", SceneLoop.Run("set intHorizontalSlider1 17\nframes 2\n" + Racing.Substring(Racing.IndexOf("click button16")) + "scene\n"));
+			int before = Count("Missile");
+			SceneLoop.Run("click button24\nclick button25\nclick button27\nclick button28\n");
+			Assert.Equal(before + 4, Count("Missile"));
+			string o = SceneLoop.Run("frames 10\nshow button24\nshow button25\nshow button27\nshow button28\n");
+			Assert.Equal(4, Regex.Matches(o, "enabled=True [^\n]*text=\"4\"").Count);
 		}
 
 		[Fact]
