@@ -1347,7 +1347,7 @@ public class iGUICode_ggs : MonoBehaviour {
 		}
 		if (_Dir == 1) {
 			NetCoreWork.g_n_Sel_Car++;
-			if (NetCoreWork.g_n_Sel_Car >= (XML_DB.lis_CarData.Count - 1)) NetCoreWork.g_n_Sel_Car = 0;
+			if (NetCoreWork.g_n_Sel_Car >= XML_DB.lis_CarData.Count) NetCoreWork.g_n_Sel_Car = 0;
 		}
 		image28.image = Resources.Load("car/rank_car" + NetCoreWork.g_n_Sel_Car.ToString()) as Texture;
 		int nTmp = NetCoreWork.g_n_Sel_Car + 1;
@@ -1388,7 +1388,7 @@ public class iGUICode_ggs : MonoBehaviour {
 		}
 		if (_Dir == 1) {
 			NetCoreWork.g_n_Sel_Track++;
-			if (NetCoreWork.g_n_Sel_Track >= (XML_DB.lis_SceneData.Count - 1)) NetCoreWork.g_n_Sel_Track = 0;
+			if (NetCoreWork.g_n_Sel_Track >= XML_DB.lis_SceneData.Count) NetCoreWork.g_n_Sel_Track = 0;
 		}
 		string sRef = XML_DB.g_lis_Scene[NetCoreWork.g_n_Sel_Track].PosMapName;
 		image31.image = Resources.Load("map/" + sRef) as Texture;

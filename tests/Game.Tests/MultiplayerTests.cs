@@ -107,8 +107,10 @@ namespace Game.Tests
 				Assert.Contains("button11 Button root=iGUICode_ggs enabled=True", h);
 				Assert.Contains("button10 Button root=iGUICode_ggs enabled=False", h);
 				string g = Until(host, guest, guest, "show label82\nshow label80\nshow label22\n", "text=\"Ready\"");
-				g += guest.Do("click image29\nframes 5\nshow label79\nshow button11\nclick image27\nframes 5\n"
-					+ "set textfield1 hello room\nclick button8\nframes 5\nclick button11\nframes 5\n");
+				g += guest.Do("click image29\nframes 5\nshow label79\nshow button11\nclick image27\nframes 5\n");
+				// "Next" reaches the last car too before it wraps to the first.
+				Assert.Contains("text=\"6.", guest.Do("click image29\nclick image29\nclick image29\nclick image29\nclick image29\nframes 5\nshow label79\nclick image29\nframes 5\n"));
+				g += guest.Do("set textfield1 hello room\nclick button8\nframes 5\nclick button11\nframes 5\n");
 				Assert.Contains("text=\"Laps: 2\"", g);
 				Assert.Contains("text=\"Track : 1\"", g);
 				Assert.Contains("label22 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Ready\"", g);
