@@ -14,16 +14,10 @@ public class cdo_adv_work : MonoBehaviour
 	public static float g_f_Time2ReloadInterAdv = 0f;
 	public static long g_l_time_app_pause 		= 0;
 	public static long g_l_time_app_resume 		= 0;
-	private static cdo_adv_work g_host 			= null;
 
+	// Made once by the menu scene; it outlives the scene loads.
 	void Awake()
 	{
-		if (g_host != null && g_host != this)
-		{
-			Destroy(this);
-			return;
-		}
-		g_host = this;
 		DontDestroyOnLoad(this);
 	}
 

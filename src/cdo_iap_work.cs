@@ -17,13 +17,9 @@ public class cdo_iap_work : MonoBehaviour
 	public static bool g_b_Bill_Support 		= false;	// billing available, read once at the World start-up
 	private static cdo_iap_work g_host 			= null;
 
+	// Made once by the menu scene; it outlives the scene loads and runs the verification requests.
 	void Awake()
 	{
-		if (g_host != null && g_host != this)
-		{
-			Destroy(this);
-			return;
-		}
 		g_host = this;
 		DontDestroyOnLoad(this);
 	}

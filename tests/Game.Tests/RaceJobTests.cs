@@ -13,7 +13,7 @@ namespace Game.Tests
 		readonly ServerFixture m_server;
 		public RaceJobTests(ServerFixture server) { m_server = server; }
 
-		static readonly string Racing = RaceTests.GuestToRace.Replace("click button188\nframes 200", "click button188\nframes 400") + "frames 300\n";
+		static readonly string Racing = RaceTests.GuestToRace + "frames 300\n";
 
 		static string Race(string dataDir, string url)
 		{
