@@ -322,6 +322,7 @@ public class wd_core : MonoBehaviour {
 					}
 					
 					g_igui_wd.Select_Flag_Lange( XML_DB.g_str_Lang );
+					g_igui_wd.Update_Label_moeny_now();
 					g_igui_wd.image16.image = Resources.Load( "flags/" + XML_DB.g_str_region ) as Texture;
 					g_igui_wd.image16.setEnabled( true );
 					

@@ -177,6 +177,7 @@ public class wd_fb : MonoBehaviour {
                             }
 
                             g_igui_wd.Select_Flag_Lange(XML_DB.g_str_Lang);
+                            g_igui_wd.Update_Label_moeny_now();
 
                             cdo_tt_work.g_str_User_ID = string.Empty;
                             cdo_tt_work.g_lis_friends.Clear();

@@ -225,6 +225,7 @@ public iGUICode_World g_igui_wd;
 						
 						
 						g_igui_wd.Select_Flag_Lange(XML_DB.g_str_Lang);
+						g_igui_wd.Update_Label_moeny_now();
 						
 						
 						g_igui_wd.label101.label.text=(string)XML_DB.g_obs_str_Hash +" "+XML_DB.g_obs_nMoney.ToString()+" "+ XML_DB.g_obs_Now_nAdvClick.ToString()+"  "+ XML_DB.g_obs_Now_nFBShare;

@@ -124,7 +124,7 @@ namespace Game.Tests
 				"show label12\nframes 700\n" + Logout, PlayerRun.NewDataDir(), m_server.Url);
 			Assert.Contains("text=\"$1,800 ", Last(first, "label12"));
 			Assert.True(first.Split("<TimeOK>").Length > 2, "the periodic sync ran once more after login");
-			string second = PlayerRun.Run("frames 200\n" + Login(login, "secret1") + "show label12\n", PlayerRun.NewDataDir(), m_server.Url);
+			string second = PlayerRun.Run(Register(NewName(), "Fay1") + Logout + Login(login, "secret1") + "show label12\n", PlayerRun.NewDataDir(), m_server.Url);
 			Assert.Contains("text=\"$1,800 ", Last(second, "label12"));
 		}
 	}
