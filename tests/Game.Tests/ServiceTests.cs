@@ -125,6 +125,10 @@ namespace Game.Tests
 			Assert.Contains("<CoinsOK>", paid);
 			Assert.Contains("text=\"$52,000\"", paid);
 			Assert.Contains("container19 Container root=iGUICode_World enabled=True", paid);
+			SmartIAPLib.AppStore.AnswerPaidForTest(true);
+			string pack = Run("click button38\nframes 120\nshow button38\nshow label55\n");
+			Assert.Contains("text=\"800,000 Coins\"", pack);
+			Assert.Contains("text=\"$852,000\"", pack);
 		}
 
 		[Fact]
