@@ -1,5 +1,7 @@
 // Stand-in (plain) for the Facebook sign-in SDK (SPFacebook): no network. Login is cancelled unless the
 // setting FB_USER names the account; posts, shares and app requests succeed only while logged in.
+// Profile pictures (graph.facebook.com/<id>/picture) are answered here, before WWW routes a request, with
+// a blank placeholder PNG.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -62,6 +64,13 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	public void AppRequest(string message, Action<bool> onAppRequestResult)
 	{
 		if (onAppRequestResult != null) onAppRequestResult(IsLoggedIn);
+	}
+
+	// The picture WWW answers for URL, or null when URL is not a Facebook profile picture.
+	internal static byte[] StandInPicture(string url)
+	{
+		return Uri.TryCreate(url, UriKind.Absolute, out Uri u) && u.Host == "graph.facebook.com" && u.AbsolutePath.EndsWith("/picture")
+			? new UnityEngine.Texture2D(4, 4).EncodeToPNG() : null;
 	}
 
 	// A stable 15-digit id made from the account name.

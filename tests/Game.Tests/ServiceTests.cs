@@ -27,25 +27,26 @@ namespace Game.Tests
 		}
 
 		// Logs in with the sign-in SDK on a first start, spends 200 and logs out; a second start on a new device gets the progress back.
-		void SocialLoginBringsTheAccountBack(string image, string setting)
+		string SocialLoginBringsTheAccountBack(string image, string setting)
 		{
 			(string, string) user = (setting, "u" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			string login = "frames 200\nclick " + image + "\nframes 200\n";
 			string first = PlayerRun.Run(login + BuyNitroThenLogOut, PlayerRun.NewDataDir(), m_server.Url, user);
 			Assert.Contains("text=\"$1,800\"", first);
-			string second = PlayerRun.Run(login + "show container39\nshow label55\n", PlayerRun.NewDataDir(), m_server.Url, user);
+			string second = PlayerRun.Run(login + "show container39\nshow label55\nshow image51\n", PlayerRun.NewDataDir(), m_server.Url, user);
 			Assert.Contains("Done0", second);
 			Assert.Contains("container39 Container root=iGUICode_World enabled=False", second);
 			Assert.Contains("text=\"$1,800\"", second);
 			string cancelled = PlayerRun.Run(login + "show container39\nshow label55\n", PlayerRun.NewDataDir(), m_server.Url);
 			Assert.Contains("container39 Container root=iGUICode_World enabled=True", cancelled);
 			Assert.DoesNotContain("Post indiv", cancelled);
+			return second;
 		}
 
 		[Fact]
 		public void FacebookLoginBringsTheAccountBackAndCancelKeepsTheLoginScreen()
 		{
-			SocialLoginBringsTheAccountBack("image295", "FB_USER");
+			Assert.Contains("image51 Image root=iGUICode_World enabled=True passive=False opacity=1 scale=1 text=\"\" image=?", SocialLoginBringsTheAccountBack("image295", "FB_USER"));
 		}
 
 		[Fact]
