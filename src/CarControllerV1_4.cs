@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 // Drivetrain of a race car: engine rpm, gears, torque, brake, speed cap, steering and engine sound.
-// It moves the car itself: speed along the heading, turned by the front wheels' steer angle.
+// It sets the car's velocity (speed along the heading, turned by the front wheels' steer angle); the body moves by it.
 // It must sit on the car root, beside CarAI_CKIT and the Rigidbody.
 public class CarControllerV1_4 : MonoBehaviour {
 	public WheelCollider	Wheel_FL;
@@ -151,6 +151,5 @@ public class CarControllerV1_4 : MonoBehaviour {
 		v3Fwd				=	transform.forward;
 		v3Fwd.y				=	0.0f;
 		rb.velocity			=	Vector3.Normalize(v3Fwd) * fSpeed;
-		transform.position	=	transform.position + rb.velocity * fDt;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in (Unity player): the typed command loop (frames, click, down, up, set, key, show, scene, quit).
+// Stand-in (Unity player): the typed command loop (frames, click, down, up, set, key, tilt, show, scene, quit).
 using System;
 using System.IO;
 using iGUI;
@@ -38,6 +38,10 @@ namespace Player
 					int sp = rest.IndexOf(' ');
 					return iGUIStandIn.Set(sp < 0 ? rest : rest.Substring(0, sp), sp < 0 ? "" : rest.Substring(sp + 1));
 				case "key": Input.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); return null;
+				case "tilt":
+					float[] v = Array.ConvertAll(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+					Input.acceleration = new Vector3(v[0], v[1], v[2]);
+					return null;
 				case "show": return iGUIStandIn.Show(rest.Length == 0 ? null : rest);
 				case "scene": return Application.loadedLevel + " " + Application.loadedLevelName;
 				default: return "unknown command: " + cmd;

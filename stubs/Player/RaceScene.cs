@@ -76,21 +76,28 @@ namespace Player
 			new GameObject("ShieldGauge").AddComponent<ProgressBar.ProgressRadialBehaviour>();
 			new GameObject("CreateTraps").AddComponent<CreateTraps>();
 
+			// Sensor blocks and pads are triggers across the road, reaching a road's width past each edge, as the
+			// autopilot's line runs outside the edges; the path blocks and the side wall are solid, along the road.
 			GameObject track = new GameObject("Track");
-			for (int i = 0; i < wp.Count; i++) Block(track, "SB_" + i, wp[i][0]);
-			Block(track, "Sensor_Acc", wp[wp.Count / 4][0]);
-			Block(track, "Sensor_Item", wp[wp.Count / 2][0]);
-			Block(track, "PATH_IN", c0);
-			Block(track, "PATH_OUT", wp[0][2] + (wp[0][2] - c0));
-			Block(track, "COLLIDER_SIDE_OUT", wp[0][1] + (wp[0][1] - c0));
+			float road = Vector3.Magnitude(wp[0][1] - wp[0][2]);
+			for (int i = 0; i < wp.Count; i++) Block(track, "SB_" + i, wp[i], wp[i][0], new Vector3(road * 3f, 40f, 2f), true);
+			Block(track, "Sensor_Acc", wp[wp.Count / 4], wp[wp.Count / 4][0], new Vector3(road * 3f, 4f, 4f), true);
+			Block(track, "Sensor_Item", wp[wp.Count / 2], wp[wp.Count / 2][0], new Vector3(road * 3f, 4f, 4f), true);
+			Block(track, "PATH_IN", wp[0], c0, new Vector3(road, 1f, 20f), false);
+			Block(track, "PATH_OUT", wp[0], wp[0][2] + (wp[0][2] - c0), new Vector3(2f, 4f, 20f), false);
+			Block(track, "COLLIDER_SIDE_OUT", wp[0], wp[0][1] + (wp[0][1] - c0), new Vector3(2f, 4f, 20f), false);
 		}
 
-		static void Block(GameObject parent, string name, Vector3 position)
+		// A box whose x axis runs across the road at waypoint w (edge to edge).
+		static void Block(GameObject parent, string name, Vector3[] w, Vector3 position, Vector3 size, bool trigger)
 		{
 			GameObject g = new GameObject(name);
 			g.transform.parent = parent.transform;
 			g.transform.position = position;
-			g.AddComponent<Collider>();
+			g.transform.rotation = Quaternion.Euler(0f, (float)(Math.Atan2(w[2].z - w[1].z, w[1].x - w[2].x) * 180.0 / Math.PI), 0f);
+			BoxCollider box = g.AddComponent<BoxCollider>();
+			box.size = size;
+			box.isTrigger = trigger;
 		}
 
 		// Each waypoint as { centre, x1/y1/z1 edge, x2/y2/z2 edge }, in file order.
@@ -115,22 +122,22 @@ namespace Player
 			smokeBig.AddComponent<followObj>();
 			GameObject smokeSmall = Prefab("PreFabWeap/Effect_Smoke_Small", new GameObject("Effect_Smoke_Small"));
 
-			GameObject bul = Body("Bullet_0", true);
+			GameObject bul = Body("Bullet_0", true, new Vector3(0.3f, 0.3f, 0.3f));
 			bul.AddComponent<bullet>().gobj_Hit000 = hit;
 			Prefab("PreFabWeap/Bullet_0", bul);
 
-			GameObject mis = Body("Missile_0", true);
+			GameObject mis = Body("Missile_0", true, new Vector3(0.5f, 0.5f, 1.5f));
 			mis.tag = "Missile";
 			mis.AddComponent<Missile>().gobj_Hit000 = hit;
 			Prefab("PreFabWeap/Missile_0", mis);
 
-			GameObject mine = Body("Mine_0", false);
+			GameObject mine = Body("Mine_0", false, new Vector3(1f, 0.5f, 1f));
 			mine.AddComponent<Mine>();
 			Prefab("PreFabWeap/Mine_0", mine);
 
-			Prefab("PreFabWeap/Traps_0", Body("Traps_0", false));
+			Prefab("PreFabWeap/Traps_0", Body("Traps_0", false, new Vector3(3f, 1f, 3f)));
 
-			GameObject heli = Body("Heli_0", true);
+			GameObject heli = Body("Heli_0", true, new Vector3(4f, 3f, 8f));
 			heli.AddComponent<Heli>();
 			Prefab("PreFabWeap/Heli_0", heli);
 
@@ -144,11 +151,11 @@ namespace Player
 			return g;
 		}
 
-		static GameObject Body(string name, bool rigid)
+		static GameObject Body(string name, bool rigid, Vector3 size)
 		{
 			GameObject g = new GameObject(name);
 			if (rigid) g.AddComponent<Rigidbody>();
-			g.AddComponent<Collider>();
+			g.AddComponent<BoxCollider>().size = size;
 			g.AddComponent<Renderer>();
 			return g;
 		}
@@ -158,7 +165,7 @@ namespace Player
 			GameObject car = new GameObject(name) { tag = "cars" };
 			car.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("snd/car_engine");
 			car.AddComponent<Rigidbody>();
-			car.AddComponent<Collider>();
+			car.AddComponent<BoxCollider>().size = new Vector3(2f, 3f, 4.5f);
 			CarAI_CKIT ai = car.AddComponent<CarAI_CKIT>();
 			ai.Effect_Spark = spark;
 			ai.Effect_Smoke_Big = smokeBig;

@@ -59,6 +59,7 @@ namespace UnityEngine
 				if (!b.m_started && Runnable(b)) { b.m_started = true; Call(b, "Start"); }
 			}
 			Pass("FixedUpdate");
+			Physics.StandInStep(Time.deltaTime);
 			Pass("Update");
 			for (int i = 0; i < s_coroutines.Count; i++)
 			{

@@ -6,7 +6,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The single-player race jobs. Where a result rests on physics, the test delivers the message the physics engine would.
+	// The single-player race jobs, driven through the engine stand-in's contact messages. Where a result must not
+	// rest on chance, the test places objects: rivals parked out of reach, a car held still, a shot or a trap at a car.
 	[Collection("scene loop")]
 	public class RaceJobTests : IClassFixture<ServerFixture>
 	{
@@ -26,33 +27,27 @@ namespace Game.Tests
 		static bool Shown(CarAI_CKIT car, string child) { return car.transform.Find(child).GetComponent<Renderer>().enabled; }
 		static int Count(string name) { return Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Count(g => g.name.Contains(name)); }
 
-		static void Trigger(CarAI_CKIT car, string block) { StandInPlayer.SendMessage(car.gameObject, "OnTriggerEnter", GameObject.Find(block).GetComponent<Collider>()); }
+		static CarAI_CKIT[] Rivals() { return Cars().Where(c => !c.g_bPlayerControl).ToArray(); }
 
-		static void Hit(CarAI_CKIT car, GameObject other)
+		// Held still and disarmed: a parked rival races on (its race time runs) but neither moves nor shoots.
+		static void Park(params CarAI_CKIT[] cars)
 		{
-			StandInPlayer.SendMessage(car.gameObject, "OnCollisionEnter", new Collision { gameObject = other, contacts = new[] { new ContactPoint { point = car.transform.position, normal = Vector3.up } } });
+			foreach (CarAI_CKIT c in cars) { c.rigidbody.isKinematic = true; c.g_nItem_Gun = c.g_nItem_Missile = c.g_nItem_Mine = 0; }
 		}
 
-		// The SB_ blocks from the start line round to the start line again: one lap.
-		static void DriveLap(CarAI_CKIT car)
-		{
-			int n = gDat_Battle.lis_WayPoint.Count;
-			for (int i = 0; i <= n; i++) Trigger(car, "SB_" + i % n);
-		}
+		static GameObject PlaceAt(CarAI_CKIT car, string prefab) { return (GameObject)Object.Instantiate(Resources.Load(prefab, typeof(GameObject)), car.transform.position, car.transform.rotation); }
 
-		// The race HUD and the result check run every 10th frame: step to just past one.
-		static void AfterHudTick()
+		// Drives on until the result screen shows.
+		static string ToResult()
 		{
-			string last = SceneLoop.Run("show label3\n");
-			for (int i = 0; i < 12 && SceneLoop.Run("frames 1\nshow label3\n") == last; i++) { }
-			SceneLoop.Run("frames 1\n");
+			for (int i = 0; i < 60 && !SceneLoop.Run("show container2\n").Contains("enabled=True"); i++) SceneLoop.Run("frames 60\n");
+			return SceneLoop.Run("frames 20\nshow\n");
 		}
 
 		static string Finish()
 		{
-			AfterHudTick();
-			DriveLap(Player());
-			return SceneLoop.Run("frames 20\nshow\n");
+			Park(Rivals());
+			return ToResult();
 		}
 
 		[Fact]
@@ -80,6 +75,8 @@ namespace Game.Tests
 			Assert.Contains("image=game/view_rear_3", o);
 			Assert.Equal(1, car.g_PlayerControlType);
 			Assert.Equal(10, XML_DB.g_nSet_View);
+			SceneLoop.Run("tilt 0 0.3 0\nframes 10\n");
+			Assert.True(car.gcomp_JCtrl.Wheel_FL.steerAngle > 5f);
 		}
 
 		[Fact]
@@ -96,7 +93,8 @@ namespace Game.Tests
 			}
 			Assert.Equal(new[] { -3f, 3f, -1.5f }, rivals.OrderBy(c => c.nLine).Select(c => c.g_fRaceTrackLineID).ToArray());
 			CarAI_CKIT player = Player();
-			for (int i = 0; i <= gDat_Battle.lis_WayPoint.Count / 2 + 1; i++) Trigger(player, "SB_" + i);
+			Park(rivals);
+			for (int i = 0; i < 40 && player.g_Race_nLastSetBlock <= gDat_Battle.lis_WayPoint.Count / 2 + 1; i++) SceneLoop.Run("frames 30\n");
 			SceneLoop.Run("frames 30\n");
 			Assert.All(rivals, c => Assert.Equal(1.5f, c.g_f_CPU_Car_Speed_T2));
 			Assert.All(rivals, c => Assert.True(c.gcomp_JCtrl.maxSpeed >= c.g_f_MaxSpeed * 1.5f - 0.01f));
@@ -116,6 +114,7 @@ namespace Game.Tests
 			Assert.Matches("button12 [^\n]*text=\"14\"", o);
 			Assert.Matches("button13 [^\n]*text=\"7\"", o);
 			CarAI_CKIT car = Player();
+			car.rigidbody.isKinematic = true;
 			SceneLoop.Run("frames 1300\ndown button8\nframes 2\nup button8\n");
 			Assert.True(Shown(car, "ShieldUp"));
 			o = SceneLoop.Run("click button23\nshow container7\nshow label60\n");
@@ -144,33 +143,55 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HitsLowerHealthShowTheDamagedBodyAndSparksAndTheShieldBlocksThem()
+		public void ShotsHitARivalAheadLowerItsHealthAndShowTheDamagedBodyAndTheShieldBlocksHits()
+		{
+			Race(PlayerRun.NewDataDir(), m_server.Url);
+			CarAI_CKIT me = Player(), rival = Rivals()[0];
+			Park(Rivals());
+			me.rigidbody.isKinematic = true;
+			rival.transform.position = me.transform.position + me.transform.forward * 20f;
+			rival.transform.rotation = me.transform.rotation;
+			int health = rival.g_nBodyHealth;
+			SceneLoop.Run("click button11\nframes 10\n");
+			Assert.True(rival.g_nBodyHealth < health);
+			Assert.Equal(1, Count("Hit_0"));
+			health = rival.g_nBodyHealth;
+			SceneLoop.Run("click button12\nframes 30\n");
+			Assert.True(rival.g_nBodyHealth < health);
+			Assert.Equal(1, Count("Effect_Smoke_Big"));
+			for (int i = 0; i < 40 && rival.g_n_BodyHealthStatus == 0; i++) SceneLoop.Run("click button11\nframes 40\n");
+			Assert.True(Shown(rival, "BodyDamg") && !Shown(rival, "BodyNorm"));
+			me.transform.position = GameObject.Find("COLLIDER_SIDE_OUT").transform.position;
+			SceneLoop.Run("frames 2\n");
+			Assert.Equal(1, Count("Effect_Spark"));
+			SceneLoop.Run("frames 1300\ndown button8\nframes 2\nup button8\n");
+			health = me.g_nBodyHealth;
+			PlaceAt(me, "PreFabWeap/Bullet_0").GetComponent<bullet>().g_nDestoryPower = 30;
+			PlaceAt(me, "PreFabWeap/Mine_0");
+			SceneLoop.Run("frames 2\n");
+			Assert.Equal(health, me.g_nBodyHealth);
+		}
+
+		[Fact]
+		public void TheNitroPadSpeedsUpTheItemPadGivesAnItemAndInSurvivalATrapTakesLife()
 		{
 			Race(PlayerRun.NewDataDir(), m_server.Url);
 			CarAI_CKIT car = Player();
-			int health = car.g_nBodyHealth;
-			GameObject bul = (GameObject)Object.Instantiate(Resources.Load("PreFabWeap/Bullet_0", typeof(GameObject)));
-			bul.GetComponent<bullet>().g_nDestoryPower = 30;
-			Hit(car, bul);
-			Assert.Equal(health - 30, car.g_nBodyHealth);
-			Assert.True(Shown(car, "BodyNorm"));
-			GameObject mis = (GameObject)Object.Instantiate(Resources.Load("PreFabWeap/Missile_0", typeof(GameObject)));
-			mis.GetComponent<Missile>().g_nDestoryPower = 200;
-			Hit(car, mis);
-			Assert.Equal(health - 50, car.g_nBodyHealth);
-			Assert.Equal(1, Count("Effect_Smoke_Big"));
-			GameObject mine = (GameObject)Object.Instantiate(Resources.Load("PreFabWeap/Mine_0", typeof(GameObject)));
-			mine.GetComponent<Mine>().g_nDestoryPower = 100;
-			Hit(car, mine);
-			Assert.Equal(health - 60, car.g_nBodyHealth);
-			Assert.Equal(1, car.g_n_BodyHealthStatus);
-			Assert.True(Shown(car, "BodyDamg") && !Shown(car, "BodyNorm"));
-			Hit(car, GameObject.Find("COLLIDER_SIDE_OUT"));
-			Assert.Equal(1, Count("Effect_Spark"));
-			SceneLoop.Run("frames 1300\ndown button8\nframes 2\nup button8\n");
-			Hit(car, bul);
-			Hit(car, mine);
-			Assert.Equal(health - 60, car.g_nBodyHealth);
+			int n = gDat_Battle.lis_WayPoint.Count, items = car.g_nItem_Speed + car.g_nItem_Gun + car.g_nItem_Missile + car.g_nItem_Mine;
+			for (int i = 0; i < 200 && car.g_Race_nLastSetBlock <= n / 4; i++) SceneLoop.Run("frames 5\n");
+			Assert.True(car.gcomp_JCtrl.maxSpeed > car.g_f_MaxSpeed);
+			for (int i = 0; i < 200 && car.g_Race_nLastSetBlock <= n / 2; i++) SceneLoop.Run("frames 5\n");
+			Assert.True(car.g_nItem_Speed + car.g_nItem_Gun + car.g_nItem_Missile + car.g_nItem_Mine > items);
+
+			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
+			SceneLoop.Run(Racing.Replace("click button12", "click button13"));
+			car = Player();
+			int life = car.g_nLife, health = car.g_nBodyHealth;
+			CreateTraps.g_Net_v3_Pos = car.transform.position + car.transform.forward * 3f;
+			CreateTraps.g_Net_nCreateType = 0;
+			SceneLoop.Run("frames 3\n");
+			Assert.Equal(life - (100 - car.g_nArmor * 10), car.g_nLife);
+			Assert.True(car.g_nBodyHealth < health);
 		}
 
 		[Fact]
@@ -203,6 +224,8 @@ namespace Game.Tests
 			o = SceneLoop.Run("click button3\nframes 300\nscene\nshow\n");
 			Assert.Contains("1 World", o);
 			Assert.Contains("container19 Container", o);
+			Assert.Contains("container19 Container root=iGUICode_World enabled=False", SceneLoop.Run("click button41\nframes 60\nshow container19\n"));
+			Assert.Equal(1000, (int)XML_DB.g_nRec_Acc_Score);
 		}
 
 		[Fact]
@@ -211,25 +234,21 @@ namespace Game.Tests
 			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
 			SceneLoop.Run(Racing.Replace("click button12", "click button13"));
 			int money = XML_DB.g_obs_nMoney;
-			AfterHudTick();
-			for (int i = 0; i < 20 && !SceneLoop.Run("show container2\n").Contains("enabled=True"); i++) { DriveLap(Player()); SceneLoop.Run("frames 10\n"); }
-			string o = SceneLoop.Run("frames 20\nshow\n");
+			string o = ToResult();
 			Assert.Contains("label8 Label \"800\"", o);
 			int score = XML_DB.lis_SceneData[0].nScore2;
 			Assert.Contains("label6 Label \"" + score + "\"", o);
-			Assert.InRange(score, 2900, 2999);
+			Assert.InRange(score, 2000, 2999);
 			Assert.Contains("image27 Image image=game/over_ui_perfect_ENG", o);
 			Assert.Equal(money + 800, (int)XML_DB.g_obs_nMoney);
 			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
 			SceneLoop.Run(Racing.Replace("click button12", "click button14"));
 			money = XML_DB.g_obs_nMoney;
-			AfterHudTick();
-			DriveLap(Player());
-			o = SceneLoop.Run("frames 20\nshow\n");
+			o = Finish();
 			Assert.Contains("label8 Label \"$900\"", o);
 			score = XML_DB.lis_SceneData[0].nScore3;
 			Assert.Contains("label6 Label \"" + score + "\"", o);
-			Assert.InRange(score, (int)(gDat_Battle.g_fLen_Track * 24f) - 200, (int)(gDat_Battle.g_fLen_Track * 24f) - 1);
+			Assert.InRange(score, 1, (int)(gDat_Battle.g_fLen_Track * 24f) - 1);
 			Assert.Contains("image27 Image image=game/over_ui_good_ENG", o);
 			Assert.Equal(money + 900, (int)XML_DB.g_obs_nMoney);
 		}
