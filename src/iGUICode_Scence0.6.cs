@@ -747,7 +747,7 @@ In iGUI system, if you press and release sth, this function might be launch
 				AI_r.SetCarKit_Sound_Flag(XML_DB.g_nSet_SW_Snd);
 				
 				
-				AI_r.g_nRace_TotalCircle = 1;
+				AI_r.g_nRace_TotalCircle = NetCoreWork.g_n_Laps;
 				
 				nIndiv++;
 			}

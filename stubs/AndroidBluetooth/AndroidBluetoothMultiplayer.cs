@@ -1,4 +1,5 @@
-// Stand-in (plain) for the LostPolygon Android Bluetooth Multiplayer plug-in: the adapter is on, the picked server device is this machine (127.0.0.1), events fire at once.
+// Stand-in (plain) for the LostPolygon Android Bluetooth Multiplayer plug-in: the adapter is on, the picked server device is this machine (127.0.0.1), events fire at once;
+// the link rides on the legacy network's loopback connection, so a client's dropped connection is ClientDisconnected (its device, named by its network guid) while this serves.
 using System;
 
 namespace LostPolygon.AndroidBluetoothMultiplayer
@@ -15,10 +16,17 @@ namespace LostPolygon.AndroidBluetoothMultiplayer
 	{
 		static bool s_enabled = true;
 		static BluetoothMultiplayerMode s_mode = BluetoothMultiplayerMode.Off;
-		static readonly BluetoothDevice s_this = new BluetoothDevice {
-			Name = Environment.MachineName,
-			Address = "00:00:" + Environment.ProcessId.ToString("X8").Insert(6, ":").Insert(4, ":").Insert(2, ":")
-		};
+		static readonly BluetoothDevice s_this = Device(UnityEngine.Network.player.guid);
+
+		static AndroidBluetoothMultiplayer()
+		{
+			UnityEngine.Network.StandInClientDropped += p => { if (s_mode == BluetoothMultiplayerMode.Server) ClientDisconnected?.Invoke(Device(p.guid)); };
+		}
+
+		static BluetoothDevice Device(string guid)
+		{
+			return new BluetoothDevice { Name = Environment.MachineName, Address = "00:00:" + guid.Substring(0, 8).ToUpperInvariant().Insert(6, ":").Insert(4, ":").Insert(2, ":") };
+		}
 
 		public static event Action ListeningStarted;
 		public static event Action ListeningStopped;

@@ -1,4 +1,4 @@
-// Stand-in (plain) for the game's web server: answers the game's HTTP requests on 127.0.0.1 from what was posted, with the URLs, field names and markers read from Resources/GameBase.bytes.
+// Stand-in (plain) for the game's web server: answers the game's HTTP requests on 127.0.0.1 from what was posted, with the URLs, field names and markers read from Resources/GameBase.bytes; /photon is the online lobby (Lobby.cs).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -217,6 +217,7 @@ static class Program
 	static void Handle(HttpListenerContext c)
 	{
 		string path = c.Request.Url.AbsolutePath;
+		if (path == "/photon" && c.Request.IsWebSocketRequest) { Lobby.Accept(c); return; }
 		string picPath = new Uri(S[119]).AbsolutePath;
 		if (path.StartsWith(picPath, StringComparison.Ordinal))
 		{

@@ -54,6 +54,8 @@ namespace UnityEngine
 		static System.Threading.Tasks.Task s_connect;
 		static readonly List<Link> s_clients = new List<Link>();
 		static readonly List<Action> s_later = new List<Action>();
+		// A client's connection dropped while this serves (the Bluetooth stand-in's link rides on it).
+		internal static event Action<NetworkPlayer> StandInClientDropped;
 
 		public static NetworkPeerType peerType { get { return s_peer; } }
 
@@ -175,7 +177,9 @@ namespace UnityEngine
 					if (open && Flush(l, false)) continue;
 					s_clients.Remove(l);
 					l.socket.Close();
-					if (l.welcomed) StandInPlayer.SendToAll("OnPlayerDisconnected", l.player);
+					if (!l.welcomed) continue;
+					StandInPlayer.SendToAll("OnPlayerDisconnected", l.player);
+					StandInClientDropped?.Invoke(l.player);
 				}
 			}
 			else if (s_server != null && s_connect == null)
@@ -297,7 +301,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void WriteArg(BinaryWriter w, object a)
+		internal static void WriteArg(BinaryWriter w, object a)
 		{
 			switch (a)
 			{
@@ -310,7 +314,7 @@ namespace UnityEngine
 			}
 		}
 
-		static object ReadArg(BinaryReader r)
+		internal static object ReadArg(BinaryReader r)
 		{
 			switch (r.ReadChar())
 			{

@@ -52,6 +52,7 @@ namespace UnityEngine
 			Time.Advance();
 			Input.NextFrame();
 			Network.StandInPoll();
+			PhotonNetwork.StandInPoll();
 			int n = s_behaviours.Count;
 			for (int i = 0; i < n; i++)
 			{

@@ -79,7 +79,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BluetoothHostIsPickedFromTheDeviceListAndJoined()
+		public void BluetoothHostIsPickedFromTheDeviceListJoinedAndLeft()
 		{
 			const string BtLobby = "click button112\nframes 30\nclick iGUICode_ggs.button1\nframes 10\n";
 			using (PlayerSession host = NewPlayer(BtLobby + "click button4\nframes 10\n"))
@@ -92,6 +92,12 @@ namespace Game.Tests
 				Assert.Contains("Connected to server", room);
 				Assert.Contains("label17 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"" + Name(room) + "\"", room);
 				Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", room);
+
+				// The joiner leaves: its link drops, the plug-in tells the host (ClientDisconnected) and the seat is freed.
+				guest.Do("click button7\nframes 5\n");
+				string left = Until(host, guest, host, "show label17\n", "text=\"\"");
+				Assert.Contains("Event - ClientDisconnected: ", left);
+				Assert.Contains("label17 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"\"", left);
 			}
 		}
 
@@ -128,43 +134,55 @@ namespace Game.Tests
 			}
 		}
 
-		// Photon rooms live in this process: a room this Player creates, and rooms another client holds (the stand-in's test call).
+		// Online rooms live in the game server stand-in: two Players on one server list, join and leave each other's rooms.
 		[Fact]
-		public void OnlineRoomsAreCreatedListedAndJoinedWithTheirPasswords()
+		public void OnlineRoomsAreSharedListedJoinedWithTheirPasswordsAndLeft()
 		{
-			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
-			SceneLoop.Run(Guest + "click button139\nframes 30\nclick iGUICode_ggs.button1\nframes 10\n");
-			string created = SceneLoop.Run("click iGUICode_ggs.button4\nframes 5\nset textfield5 ab\nshow label94\nclick button17\nframes 5\nshow container10\n"
-				+ "set textfield5 My Room\nclick button35\nset textfield8 pw1\nclick button17\nframes 10\nshow container3\nshow label16\nshow textfield2\n");
-			Assert.Contains("label94 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Too short (min 3)\"", created);
-			Assert.Contains("container10 Container root=iGUICode_ggs enabled=True", created);
-			Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", created);
-			Assert.Contains("label16 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"" + Name(created) + "\"", created);
-			Assert.Single(PhotonNetwork.GetRoomList(), r => r.name.Contains("$" + XML_DB.Convert_String2base64("My Room") + "$" + XML_DB.Convert_String2base64("pw1") + "$"));
+			const string Online = "click button139\nframes 30\nclick iGUICode_ggs.button1\nframes 10\nshow textfield2\n";
+			using (ServerProcess server = new ServerProcess())
+			using (PlayerSession a = new PlayerSession(PlayerRun.NewDataDir(), server.Url))
+			using (PlayerSession b = new PlayerSession(PlayerRun.NewDataDir(), server.Url))
+			{
+				string aName = Name(a.Do(Guest + Online)), bName = Name(b.Do(Guest + Online));
+				string created = a.Do("click iGUICode_ggs.button4\nframes 5\nset textfield5 ab\nshow label94\nclick button17\nframes 5\nshow container10\n"
+					+ "set textfield5 Open Room\nclick button17\nframes 10\nshow container3\n");
+				Assert.Contains("label94 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Too short (min 3)\"", created);
+				Assert.Contains("container10 Container root=iGUICode_ggs enabled=True", created);
+				Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", created);
 
-			SceneLoop.Run("click button7\nframes 5\n");
-			foreach ((string name, string pwd) in new[] { ("Open Room", "na"), ("Lock Room", "key") })
-				PhotonNetwork.AddRoomForTest(XML_DB.g_str_OnlineRoom_Header + "$" + XML_DB.Convert_String2base64(name) + "$" + XML_DB.Convert_String2base64(pwd) + "$us$"
-					+ XML_DB.Convert_String2base64("G_1") + "$" + XML_DB.Convert_String2base64("Otherhost"), 1);
-			string list = SceneLoop.Run("click iGUICode_ggs.button5\nframes 5\nshow label109\nshow label110\nshow label111\nshow label118\nshow label149\nshow image75\nshow image76\n"
-				+ "click image46\nframes 5\nshow container15\nset textfield7 nope\nclick button33\nframes 5\nshow label146\nset textfield7 key\nclick button33\nframes 10\nshow container3\nshow label128\n");
-			Assert.Contains("label109 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Open Room\"", list);
-			Assert.Contains("label110 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Lock Room\"", list);
-			Assert.Contains("label111 Label root=iGUICode_ggs enabled=False", list);
-			Assert.Contains("label118 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"1/6\"", list);
-			Assert.Contains("label149 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Otherhos\"", list);
-			Assert.Contains("image75 Image root=iGUICode_ggs enabled=False", list);
-			Assert.Contains("image76 Image root=iGUICode_ggs enabled=True", list);
-			Assert.Contains("container15 Container root=iGUICode_ggs enabled=True", list);
-			Assert.Contains("text=\"Password is incorrect\"", list);
-			Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", list);
+				string list = b.Do("frames 30\nclick iGUICode_ggs.button5\nframes 5\nshow label109\nshow label118\nshow label149\nshow image75\nclick image45\nframes 10\nshow container3\n");
+				Assert.Contains("label109 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Open Room\"", list);
+				Assert.Contains("label118 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"1/6\"", list);
+				Assert.Contains("label149 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"" + aName.Substring(0, 8) + "\"", list);
+				Assert.Contains("image75 Image root=iGUICode_ggs enabled=False", list);
+				Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", list);
+				// Names go to All, the host's laps to Others.
+				Assert.Contains("text=\"" + bName + "\"", Until(a, b, a, "show label17\n", "text=\"" + bName + "\""));
+				a.Do("click image38\nframes 5\n");
+				string room = Until(a, b, b, "show label16\nshow label82\n", "text=\"Laps: 2\"");
+				Assert.Contains("label16 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"" + aName + "\"", room);
+				Assert.Contains("label82 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Laps: 2\"", room);
 
-			string open = SceneLoop.Run("frames 200\nshow label128\nclick button7\nframes 5\nclick iGUICode_ggs.button5\nframes 5\nclick image45\nframes 10\nshow container3\nframes 200\nshow label128\nclick button7\nframes 5\n");
-			Assert.Contains("label128 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"IP: 127.0.0.1 Room: Lock Room\"", open);
-			Assert.Contains("label128 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"IP: 127.0.0.1 Room: Open Room\"", open);
+				// A leave frees the seat; the room goes when its last player leaves.
+				b.Do("click button7\nframes 5\n");
+				Assert.Contains("label17 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"\"", Until(a, b, a, "show label17\n", "text=\"\""));
+				a.Do("click button7\nframes 5\n");
+				Assert.Contains("label109 Label root=iGUICode_ggs enabled=False", b.Do("frames 30\nclick iGUICode_ggs.button5\nframes 5\nshow label109\n"));
+
+				a.Do("click iGUICode_ggs.button4\nframes 5\nset textfield5 Lock Room\nclick button35\nset textfield8 key\nclick button17\nframes 10\n");
+				list = b.Do("frames 200\nshow label109\nshow image75\nclick image45\nframes 5\nshow container15\nset textfield7 nope\nclick button33\nframes 5\nshow label146\nshow container3\n"
+					+ "set textfield7 key\nclick button33\nframes 200\nshow container3\nshow label128\n");
+				Assert.Contains("label109 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Lock Room\"", list);
+				Assert.Contains("image75 Image root=iGUICode_ggs enabled=True", list);
+				Assert.Contains("container15 Container root=iGUICode_ggs enabled=True", list);
+				Assert.Contains("text=\"Password is incorrect\"", list);
+				Assert.Contains("container3 Container root=iGUICode_ggs enabled=False", list);
+				Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", list);
+				Assert.Contains("label128 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"IP: 127.0.0.1 Room: Lock Room\"", list);
+			}
 		}
 
-		// This process hosts (the test drives the physics trigger messages of one lap); a Player child joins by IP.
+		// This process hosts a room of 3 laps (the test drives the physics trigger messages of the laps); a Player child joins by IP.
 		[Fact]
 		public void MultiplayerRaceStartsOnTheHostsCountdownMirrorsCarsAndShotsAndPaysTheRanks()
 		{
@@ -177,13 +195,19 @@ namespace Game.Tests
 				string g = "";
 				Func<string, string, string> both = (local, remote) => { string o = SceneLoop.Run(local); g += guest.Do(remote); return o; };
 				for (int i = 0; i < 40 && string.IsNullOrEmpty(NetCoreWork.g_lis_RoomMemeber[1].strName); i++) both("frames 20\n", "frames 20\n");
+				both("click image37\nclick image37\nclick image37\nclick image37\nclick image37\nclick image38\nclick image38\nframes 5\n", "frames 5\n");
 				both("click button11\nframes 20\n", "click button11\nframes 20\n");
 				both("frames 20\n", "frames 20\n");
+				const string Laps = "label82 Label root=iGUICode_ggs enabled=True passive=False opacity=1 scale=1 text=\"Laps: 3\"";
+				Assert.Contains(Laps, SceneLoop.Run("show label82\n"));
+				Assert.Contains(Laps, guest.Do("show label82\n"));
 				both("click button10\nframes 20\n", "frames 20\n");
 				for (int i = 0; i < 36; i++) both("frames 20\n", "frames 20\nshow image11\n");
 				Assert.Contains("load scene Track_00", g);
 				Assert.Contains("image=game/CoutDown_3", g);
 				Assert.Contains("image=game/CoutDown_1", g);
+				Assert.Contains("label1 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"1  /  3\"", SceneLoop.Run("show label1\n"));
+				Assert.Contains("label1 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"1  /  3\"", guest.Do("show label1\n"));
 
 				NetCoreWork.clsRoomMember other = NetCoreWork.g_lis_RoomMemeber[1];
 				CarAI_CKIT mine = NetCoreWork.g_lis_RoomMemeber[0].g_scp_RCar2;
@@ -195,7 +219,7 @@ namespace Game.Tests
 				Assert.Equal(shots - 1, (int)other.g_scp_RCar2.g_nItem_Gun);
 
 				int money = XML_DB.g_obs_nMoney;
-				for (int i = 0; i <= gDat_Battle.lis_WayPoint.Count; i++)
+				for (int i = 0; i <= 3 * gDat_Battle.lis_WayPoint.Count; i++)
 					StandInPlayer.SendMessage(mine.gameObject, "OnTriggerEnter", GameObject.Find("SB_" + (i % gDat_Battle.lis_WayPoint.Count)).GetComponent<Collider>());
 				string result = both("frames 30\nshow container5\nshow label6\nshow label8\nshow label39\nshow label45\n", "frames 30\n");
 				int prize = (int)(int.Parse(XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_')[0]) * 0.25f);
