@@ -218,10 +218,17 @@ namespace Game.Tests
 				both("frames 2\n", "frames 1\n");
 				Assert.Equal(shots - 1, (int)other.g_scp_RCar2.g_nItem_Gun);
 
+				// The guest holds its brake for its first ten seconds, so the host finishes first; both drive their three laps.
 				int money = XML_DB.g_obs_nMoney;
-				for (int i = 0; i <= 3 * gDat_Battle.lis_WayPoint.Count; i++)
-					StandInPlayer.SendMessage(mine.gameObject, "OnTriggerEnter", GameObject.Find("SB_" + (i % gDat_Battle.lis_WayPoint.Count)).GetComponent<Collider>());
-				string result = both("frames 30\nshow container5\nshow label6\nshow label8\nshow label39\nshow label45\n", "frames 30\n");
+				const string Results = "container5 Container root=iGUICode_Scence0 enabled=True";
+				string result = "", guestResult = "";
+				for (int i = 0; i < 400 && !(result.Contains(Results) && guestResult.Contains(Results)); i++)
+				{
+					result = both("frames 20\nshow container5\n", (i == 0 ? "down button9\n" : i == 30 ? "up button9\n" : "") + "frames 20\n");
+					guestResult = guest.Do("show container5\n");
+				}
+				result = SceneLoop.Run("show container5\nshow label6\nshow label8\nshow label39\nshow label45\n");
+				Assert.Contains(Results, guestResult);
 				int prize = (int)(int.Parse(XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_')[0]) * 0.25f);
 				Assert.Contains("container5 Container root=iGUICode_Scence0 enabled=True", result);
 				Assert.Contains("label6 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"1\"", result);
@@ -230,8 +237,11 @@ namespace Game.Tests
 				Assert.Contains("label45 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"" + prize + "\"", result);
 				Assert.Equal(money + prize, (int)XML_DB.g_obs_nMoney);
 
-				string menu = both("click button3\nframes 200\nshow container19\n", "frames 30\n");
+				// Both come back to the World, the host to the ranking input first, and then to the room.
+				string menu = both("click button3\nframes 200\nshow container19\nclick button41\nframes 60\nshow iGUICode_ggs.container3\n", "click button3\nframes 200\n");
 				Assert.Contains("container19 Container root=iGUICode_World enabled=True", menu);
+				Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", menu);
+				Assert.Contains("container3 Container root=iGUICode_ggs enabled=True", guest.Do("show iGUICode_ggs.container3\n"));
 			}
 			finally { NetCoreWork.Reset(); StandInPlayer.Reset(); }
 		}
