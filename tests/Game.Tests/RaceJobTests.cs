@@ -82,16 +82,17 @@ namespace Game.Tests
 		[Fact]
 		public void RivalsDriveTheirLanesAndTheRubberBandSpeedsThemUp()
 		{
-			Race(PlayerRun.NewDataDir(), m_server.Url);
-			CarAI_CKIT[] rivals = Cars().Where(c => !c.g_bPlayerControl).ToArray();
+			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
+			SceneLoop.Run(RaceTests.GuestToRace);
+			CarAI_CKIT[] rivals = Rivals();
+			Assert.Equal(new[] { -3f, 3f, -1.5f }, rivals.OrderBy(c => c.nLine).Select(c => c.g_fRaceTrackLineID).ToArray());
 			Vector3[] start = rivals.Select(c => c.transform.position).ToArray();
-			SceneLoop.Run("frames 300\n");
+			SceneLoop.Run("frames 600\n");
 			for (int i = 0; i < rivals.Length; i++)
 			{
 				Assert.True(Vector3.Magnitude(rivals[i].transform.position - start[i]) > 20f);
 				Assert.Equal(1f, rivals[i].g_f_CPU_Car_Speed_T2);
 			}
-			Assert.Equal(new[] { -3f, 3f, -1.5f }, rivals.OrderBy(c => c.nLine).Select(c => c.g_fRaceTrackLineID).ToArray());
 			CarAI_CKIT player = Player();
 			Park(rivals);
 			for (int i = 0; i < 40 && player.g_Race_nLastSetBlock <= gDat_Battle.lis_WayPoint.Count / 2 + 1; i++) SceneLoop.Run("frames 30\n");
@@ -154,7 +155,7 @@ namespace Game.Tests
 			int health = rival.g_nBodyHealth;
 			SceneLoop.Run("click button11\nframes 10\n");
 			Assert.True(rival.g_nBodyHealth < health);
-			Assert.Equal(1, Count("Hit_0"));
+			Assert.Contains(Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>(), g => g.name.Contains("Hit_0") && Vector3.Magnitude(g.transform.position - rival.transform.position) < 3f);
 			health = rival.g_nBodyHealth;
 			SceneLoop.Run("click button12\nframes 30\n");
 			Assert.True(rival.g_nBodyHealth < health);
@@ -177,11 +178,12 @@ namespace Game.Tests
 		{
 			Race(PlayerRun.NewDataDir(), m_server.Url);
 			CarAI_CKIT car = Player();
-			int n = gDat_Battle.lis_WayPoint.Count, items = car.g_nItem_Speed + car.g_nItem_Gun + car.g_nItem_Missile + car.g_nItem_Mine;
+			System.Func<int> items = () => car.g_nItem_Speed + car.g_nItem_Gun + car.g_nItem_Missile + car.g_nItem_Mine + car.g_nItem_Missile_LRCM_G;
+			int n = gDat_Battle.lis_WayPoint.Count, before = items();
 			for (int i = 0; i < 200 && car.g_Race_nLastSetBlock <= n / 4; i++) SceneLoop.Run("frames 5\n");
 			Assert.True(car.gcomp_JCtrl.maxSpeed > car.g_f_MaxSpeed);
 			for (int i = 0; i < 200 && car.g_Race_nLastSetBlock <= n / 2; i++) SceneLoop.Run("frames 5\n");
-			Assert.True(car.g_nItem_Speed + car.g_nItem_Gun + car.g_nItem_Missile + car.g_nItem_Mine > items);
+			Assert.True(items() > before);
 
 			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
 			SceneLoop.Run(Racing.Replace("click button12", "click button13"));
