@@ -1,5 +1,5 @@
 // Stand-in (plain) for the Twitter sign-in SDK (SPTwitter): no network. Login is cancelled unless the
-// setting TT_USER names the account; posts succeed only while logged in.
+// setting TT_USER names the account; posts succeed only while logged in; a profile picture is a blank placeholder.
 using System;
 using System.Collections.Generic;
 
@@ -51,5 +51,12 @@ public class SPTwitter : SA_Singleton<SPTwitter>
 	public void Post(string status, Action<bool> onPostResult)
 	{
 		if (onPostResult != null) onPostResult(IsAuthed && !string.IsNullOrEmpty(status));
+	}
+
+	// The picture WWW answers for URL, or null when URL is not a Twitter profile picture.
+	internal static byte[] StandInPicture(string url)
+	{
+		return Uri.TryCreate(url, UriKind.Absolute, out Uri u) && u.Host == "twitter.com" && u.AbsolutePath.EndsWith("/profile_image")
+			? new UnityEngine.Texture2D(4, 4).EncodeToPNG() : null;
 	}
 }

@@ -1,4 +1,4 @@
-// Working stand-in for the Unity engine: WWW and WWWForm as real asynchronous HTTP requests, all sent to the loopback server named by GAME_SERVER (path and query kept); file:// URLs read the local file; Facebook profile pictures come from the Facebook stand-in.
+// Working stand-in for the Unity engine: WWW and WWWForm as real asynchronous HTTP requests, all sent to the loopback server named by GAME_SERVER (path and query kept); file:// URLs read the local file; Facebook and Twitter profile pictures come from their sign-in stand-ins.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -63,7 +63,7 @@ namespace UnityEngine
 				catch (Exception e) { m_error = e.Message; }
 				m_done = true; return;
 			}
-			byte[] picture = SPFacebook.StandInPicture(url);
+			byte[] picture = SPFacebook.StandInPicture(url) ?? SPTwitter.StandInPicture(url);
 			if (picture != null) { m_bytes = picture; m_done = true; return; }
 			string target = Target(url, out string why);
 			if (target == null) { m_error = why; m_done = true; return; }

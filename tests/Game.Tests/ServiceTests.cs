@@ -26,18 +26,18 @@ namespace Game.Tests
 			Assert.Contains("text=\"$2,000 Gems: 0\"", o);
 		}
 
-		// Logs in with the sign-in SDK on a first start, spends 200 and logs out; a second start on a new device gets the progress back.
-		string SocialLoginBringsTheAccountBack(string image, string setting)
+		// Logs in with the sign-in SDK on a first start, spends 200 and logs out; a second start on a new device gets the progress back, then does MORE.
+		string SocialLoginBringsTheAccountBack(string image, string setting, string server, string more = "")
 		{
 			(string, string) user = (setting, "u" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			string login = "frames 200\nclick " + image + "\nframes 200\n";
-			string first = PlayerRun.Run(login + BuyNitroThenLogOut, PlayerRun.NewDataDir(), m_server.Url, user);
+			string first = PlayerRun.Run(login + BuyNitroThenLogOut, PlayerRun.NewDataDir(), server, user);
 			Assert.Contains("text=\"$1,800\"", first);
-			string second = PlayerRun.Run(login + "show container39\nshow label55\nshow image51\n", PlayerRun.NewDataDir(), m_server.Url, user);
+			string second = PlayerRun.Run(login + "show container39\nshow label55\nshow image51\n" + more, PlayerRun.NewDataDir(), server, user);
 			Assert.Contains("Done0", second);
 			Assert.Contains("container39 Container root=iGUICode_World enabled=False", second);
 			Assert.Contains("text=\"$1,800\"", second);
-			string cancelled = PlayerRun.Run(login + "show container39\nshow label55\n", PlayerRun.NewDataDir(), m_server.Url);
+			string cancelled = PlayerRun.Run(login + "show container39\nshow label55\n", PlayerRun.NewDataDir(), server);
 			Assert.Contains("container39 Container root=iGUICode_World enabled=True", cancelled);
 			Assert.DoesNotContain("Post indiv", cancelled);
 			return second;
@@ -46,13 +46,16 @@ namespace Game.Tests
 		[Fact]
 		public void FacebookLoginBringsTheAccountBackAndCancelKeepsTheLoginScreen()
 		{
-			Assert.Contains("image51 Image root=iGUICode_World enabled=True passive=False opacity=1 scale=1 text=\"\" image=?", SocialLoginBringsTheAccountBack("image295", "FB_USER"));
+			Assert.Contains("image51 Image root=iGUICode_World enabled=True passive=False opacity=1 scale=1 text=\"\" image=?", SocialLoginBringsTheAccountBack("image295", "FB_USER", m_server.Url));
 		}
 
 		[Fact]
 		public void TwitterLoginBringsTheAccountBackAndCancelKeepsTheLoginScreen()
 		{
-			SocialLoginBringsTheAccountBack("image373", "TT_USER");
+			// A server of its own: the account is the ranking's first row, whose picture comes from twitter.com/<name>/profile_image.
+			using (ServerProcess own = new ServerProcess())
+				Assert.Contains("image251 Image root=iGUICode_World enabled=True passive=False opacity=1 scale=0.7 text=\"\" image=?",
+					SocialLoginBringsTheAccountBack("image373", "TT_USER", own.Url, "click button61\nframes 60\nclick button6\nframes 200\nshow image251\n"));
 		}
 
 		[Fact]
