@@ -1622,7 +1622,7 @@ public class CarAI_CKIT : MonoBehaviour {
 			
 			f_Power							=	(js_Temp.g_nDestoryPower - g_nArmorDefend) * 1000;
 			
-			base.rigidbody.AddForceAtPosition(Vector3.up * f_Power, v3_ForceDirection);
+			base.rigidbody.AddForceAtPosition(Vector3.up * f_Power, transform.position + v3_ForceDirection);
 
 			if(g_n_BodyHealthStatus			==	0)	g_blink_body_norm		.BlinkStart(30, true);
 			else										g_blink_body_damg			.BlinkStart(30, true);
@@ -1730,7 +1730,7 @@ public class CarAI_CKIT : MonoBehaviour {
 			
 			float		f_Power				=	(js_Temp.g_nDestoryPower - g_nArmorDefend) * 1000;
 			
-			base.rigidbody.AddForceAtPosition(Vector3.up * f_Power, v3_ForceDirection);
+			base.rigidbody.AddForceAtPosition(Vector3.up * f_Power, transform.position + v3_ForceDirection);
 
 			if(g_n_BodyHealthStatus			==	0)	g_blink_body_norm		.BlinkStart(30, true);
 			else										g_blink_body_damg			.BlinkStart(30, true);
@@ -1846,7 +1846,7 @@ public class CarAI_CKIT : MonoBehaviour {
 		}
 		
 		// Low speed counts only while the car is near or below the spline height plus 10.
-		if(transform.position.y + 10.0f > g_v3_LastSplinePos.y)		return;
+		if(transform.position.y > g_v3_LastSplinePos.y + 10.0f)		return;
 		
 		float	fAccel		=	Mathf.Abs(rigidbody.velocity.magnitude * 1.8f);
 		
