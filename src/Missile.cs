@@ -269,8 +269,10 @@ public class Missile : MonoBehaviour {
             v3TarPos = gobj_Target.transform.position;
         } else {
             // The car list is filled once in Start, so cars created later are never considered,
-            // and a car destroyed since then throws on access.
+            // and a car destroyed since then is skipped.
             for (int ii = 0; ii < g_lis_cars_in_scene.Count; ii++) {
+                if (!g_lis_cars_in_scene[ii])
+                    continue;
                 float fMagCarToMis = Vector3.Magnitude(g_lis_cars_in_scene[ii].transform.position - this.transform.position);
                 float fAngBet;
 
