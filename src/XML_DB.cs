@@ -2275,6 +2275,9 @@ public class XML_DB : MonoBehaviour {
 			g_obs_Now_nAdvClick += nADc;
 			g_obs_Now_nFBShare += nFB;
 			if (g_obs_nMoney < 0 || g_obs_Now_nAdvClick < 0 || g_obs_Now_nFBShare < 0) {
+				g_obs_nMoney -= nCoin;
+				g_obs_Now_nAdvClick -= nADc;
+				g_obs_Now_nFBShare -= nFB;
 				return false;
 			}
 			nCur = g_obs_nMoney;
