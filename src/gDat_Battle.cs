@@ -50,8 +50,8 @@ public class gDat_Battle : MonoBehaviour
 		g_s_nSceneID = g_nSceneID;
 		g_st_stWPFileName = g_strWPFile;
 
-		// Each load replaces the waypoint list, but g_fLen_Track is never reset here and adds onto
-		// its previous value.
+		// Each load replaces the waypoint list, and g_fLen_Track is reset before the track is
+		// measured.
 		lis_WayPoint = new List<clsWayPoint>();
 		
 		
@@ -104,10 +104,10 @@ public class gDat_Battle : MonoBehaviour
 		    // Each direction is one fifth of the vector from centre to edge: an edge 10 units out
 		    // gives 2.
 		    WP.v3Right_Dir = (WP.v3Left - WP.v3Centre) / 5;
-		    WP.fLen_Right = Vector3.Magnitude(WP.v3Left_Dir);
+		    WP.fLen_Right = Vector3.Magnitude(WP.v3Right_Dir);
 		    
 		    WP.v3Left_Dir = (WP.v3Right - WP.v3Centre) / 5;
-		    WP.fLen_Left = Vector3.Magnitude(WP.v3Right_Dir);
+		    WP.fLen_Left = Vector3.Magnitude(WP.v3Left_Dir);
 		    
 		    
 		    lis_WayPoint.Add(WP);
@@ -117,6 +117,7 @@ public class gDat_Battle : MonoBehaviour
 		// segment from last back to first.
 		if(XML_DB.g_GV_GameMode == 3)
 		{
+			g_fLen_Track = 0.0f;
 			int n0 = 0;
 			for(;n0 < lis_WayPoint.Count - 1;n0++)
 			{
