@@ -189,35 +189,35 @@ public class gpic : MonoBehaviour {
 		
 		aa = strIn;
 		lines = aa.Split(new char[] {'@'});
-		// Reads only the first entry even when more were saved; an entry cut short before 12
-		// fields throws.
-		if(lines.Length > 9){
+		// Reads every complete 12-field entry in turn; an entry cut short before 12 fields is
+		// skipped.
+		for(int nBase = 0; nBase + 11 < lines.Length; nBase += 12){
 			int n0;
 			long lv;
 			clsGPData GP = new clsGPData();
 			
 			
-			aa = lines[0];
+			aa = lines[nBase + 0];
 			n0 = int.Parse(aa);
-			aa = lines[1];
+			aa = lines[nBase + 1];
 			GP.nVisible = int.Parse(aa);
 			
-			aa = lines[2];
+			aa = lines[nBase + 2];
 			GP.nID = int.Parse(aa);
-			aa = lines[3];
+			aa = lines[nBase + 3];
 			GP.nADVPos0 = int.Parse(aa);
-			aa = lines[4];
+			aa = lines[nBase + 4];
 			GP.nADVPos1 = int.Parse(aa);
-			aa = lines[5];
+			aa = lines[nBase + 5];
 			GP.nADVPos2 = int.Parse(aa);
-			aa = lines[6];
+			aa = lines[nBase + 6];
 			GP.nStatus = int.Parse(aa);
 			
-			GP.strPicName = lines[7];
-			GP.strPicLNK = lines[8];
-			GP.strLNK_GP = lines[9];
-			GP.strLNK_IOS = lines[10];
-			GP.strLNK_AMZ = lines[11];
+			GP.strPicName = lines[nBase + 7];
+			GP.strPicLNK = lines[nBase + 8];
+			GP.strLNK_GP = lines[nBase + 9];
+			GP.strLNK_IOS = lines[nBase + 10];
+			GP.strLNK_AMZ = lines[nBase + 11];
 			print(GP.strLNK_AMZ);
 			g_lis_GPData.Add(GP);
 		}
