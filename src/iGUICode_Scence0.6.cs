@@ -663,9 +663,9 @@ In iGUI system, if you press and release sth, this function might be launch
 				AI_r.g_nArmorDefend = XML_DB.g_lis_Car[nCarSel].nArmor;
 				AI_r.g_nBodyHealth = XML_DB.g_lis_Car[nCarSel].nArmor;
 				
-				// Contains rather than equality decides which car is the local player; the
+				// Equality with the player ID decides which car is the local player; the
 				// matching car gets input settings, stored items and the camera.
-				if (NetCoreWork.g_lis_RoomMemeber[i].strUID.Contains(NetCoreWork.g_str_PlayerID))
+				if (NetCoreWork.g_lis_RoomMemeber[i].strUID == NetCoreWork.g_str_PlayerID)
 				{
 					
 					g_scpt_PlayerAI = AI_r;
