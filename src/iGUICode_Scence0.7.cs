@@ -182,9 +182,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 				}
 				
 				
-				// The rank counting starts at 1 and only goes up, so g_nPlayer_Rank is never below
-				// 1 and this block never runs as written.
-				if (g_nPlayer_Rank<1)
+				// The rank counting starts at 1 and only goes up, so this block runs only for
+				// first place.
+				if (g_nPlayer_Rank==1)
 				{
 					
 					if (XML_DB.g_GV_GameMode==15)
