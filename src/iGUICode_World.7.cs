@@ -262,7 +262,6 @@ public partial class iGUICode_World : MonoBehaviour {
 				container30.setEnabled(true);
 				container30.passive=false;
 				// Add rewards
-				cdo_fb_work.Act_Logout();
 				// The amounts are added to the stored items only after the notice is set up, and
 				// the result is saved at once.
 				XML_DB.g_nRec_Item_Speed += XML_DB.g_n_daily_reward_speed;
