@@ -1168,7 +1168,7 @@ public class iGUICode_ggs : MonoBehaviour {
 	}
 	public void button19_ClickUp(iGUIButton caller) {
 		XML_DB.SndEffect_Play(0);
-		if (Check_OnlineRoom_Existing2(g_str_Room_Sel)) {
+		if (Check_OnlineRoom_Existing2(XML_DB.g_str_OnlineRoom_Header + "$" + g_str_Room_Sel)) {
 			container9.setEnabled(false);
 			container11.setEnabled(false);
 			string sThisRoom = XML_DB.g_str_OnlineRoom_Header + "$" + g_str_Room_Sel;
@@ -1628,6 +1628,7 @@ public class iGUICode_ggs : MonoBehaviour {
 			if (g_lis_OnlineRoomGUIItems[_ID].lblName.enabled) {
 				g_lis_OnlineRoomGUIItems[_ID].img_bar.color = Color.red;
 				g_s_OnlineRoom_Sel = g_lis_OnlineRoomGUIItems[_ID].sRef0;
+				g_str_Room_Sel = g_s_OnlineRoom_Sel.Substring(g_s_OnlineRoom_Sel.IndexOf('$') + XML_DB.g_str_OnlineRoom_Header.Length + 2);
 				if (g_lis_OnlineRoomGUIItems[_ID].img_lock.enabled == false) {
 					if (Check_OnlineRoom_Existing2(g_lis_OnlineRoomGUIItems[_ID].sRef0)) {
 						container9.setEnabled(false);
