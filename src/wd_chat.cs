@@ -460,6 +460,8 @@ public partial class wd_chat : MonoBehaviour
 			
 			if( bDirtyFlag )
 			{
+				//Re-check next frame until items settle in view
+				g_f_Prev_ScrollY = float.NaN;
 				if( nTarget >= 0 && nTarget < g_lis_ChatData.Count )
 				{
 					g_lis_Chat_UIItems[i].fPos_Up = nTarget * f_R_Height;
