@@ -152,7 +152,7 @@ public class wd_core : MonoBehaviour {
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[152].sValue, XML_DB.g_sRec_GID );
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[94].sValue, (string)XML_DB.g_strUDID );
-		form.AddField( (string)XML_DB.g_lis_BaseValue_S[97].sValue, XML_DB.g_str_PlatformType );
+		form.AddField( (string)XML_DB.g_lis_BaseValue_S[167].sValue, XML_DB.g_str_PlatformType );
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[136].sValue, XML_DB.g_str_PlatformVer );
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[140].sValue, XML_DB.g_s_InstallVersion );
 		
