@@ -114,6 +114,16 @@ public class wd_fb : MonoBehaviour {
         WWW w = new WWW((string)XML_DB.g_lis_BaseValue_S[98].sValue, form);
         yield return w;
 
+        if (!string.IsNullOrEmpty(w.error) ||
+            !w.text.Contains((string)XML_DB.g_lis_BaseValue_S[272].sValue))
+        {
+            g_igui_wd.container39.passive = false;
+            g_igui_wd.label287.label.text = string.IsNullOrEmpty(w.error) ?
+                g_igui_wd.g_xml_Text.XML_Get_ITEM_Text("label287", 4) : w.error;
+            g_igui_wd.label287.setEnabled(true);
+            yield break;
+        }
+
         print(w.text);
         XML_DB.Data_Reset_BeforeLogin();
 
