@@ -253,6 +253,9 @@ public class wd_frd : MonoBehaviour {
 		float height_sum = tRect.height/5.0f;
 
 		for(int i=0;i<6;i++){
+			g_lis_Friends_UIItems[i].nID = i;
+			g_lis_Friends_UIItems[i].fPos_Up = (float)(i)*height_sum;
+			g_lis_Friends_UIItems[i].fPos_Down = (float)(i)*height_sum +height_sum;
 			g_lis_Friends_UIItems[i].lbl_num.setEnabled(true);
 			g_lis_Friends_UIItems[i].lbl_name.setEnabled(true);
 			g_lis_Friends_UIItems[i].lbl_LastOnlineTime.setEnabled(true);
@@ -296,9 +299,9 @@ public class wd_frd : MonoBehaviour {
 		g_myList.Sort();
 		for(int i=0;i<g_myList.Count;i++){
 			for(int j=0;j<XML_DB.g_lis_FriendData.Count;j++){
-				// Maps each sorted key back to a friend index by searching for its GID inside the
-				// key. Every friend whose sGID occurs in the key is added.
-				if(g_myList[i].Contains(XML_DB.g_lis_FriendData[j].sGID)){
+				// Maps each sorted key back to a friend index by rebuilding each friend's key.
+				// Every friend whose key equals it is added.
+				if(g_myList[i] == XML_DB.g_lis_FriendData[j].sDispName + "_" + XML_DB.g_lis_FriendData[j].sGID){
 					g_myInt.Add(j);
 				}
 			}
@@ -517,8 +520,8 @@ public class wd_frd : MonoBehaviour {
 
 
 	/// <summary>
-	/// Recycles rows while scrolling. A row that has passed the top of the view jumps six positions
-	/// down, and one that is below the bottom jumps six positions up.
+	/// Recycles rows while scrolling. A row that has passed the top of the view jumps down six
+	/// positions at a time, and one below the bottom jumps up six at a time, until back in range.
 	/// </summary>
 	public void FriendsUIItems_Dynamics(){
 		
@@ -547,7 +550,7 @@ public class wd_frd : MonoBehaviour {
 
 			// Example with 100-high rows: when the scroll offset goes past 100, row 0 (0 to 100)
 			// moves to position 6 (600 to 700).
-			if(g_lis_Friends_UIItems[i].fPos_Down <g_igui_wd.scrollView5.scrollPosition.y){
+			while(g_lis_Friends_UIItems[i].fPos_Down <g_igui_wd.scrollView5.scrollPosition.y && g_lis_Friends_UIItems[i].nID +6 < g_myInt.Count){
 				// The index bound keeps nID inside g_myInt. The last rows stay put when fewer than
 				// six positions remain below them.
 				if(g_lis_Friends_UIItems[i].nID +6 < g_myInt.Count){
@@ -555,6 +558,8 @@ public class wd_frd : MonoBehaviour {
 					pos_i = g_lis_Friends_UIItems[i].nID;
 					print("down "+ i +"  "+pos_i + "  " + g_myInt.Count);
 					bUpdate = true;
+					g_lis_Friends_UIItems[i].fPos_Up = (float)(pos_i)*height_sum;
+					g_lis_Friends_UIItems[i].fPos_Down = (float)(pos_i)*height_sum +height_sum;
 				}
 			}
 			
@@ -562,12 +567,14 @@ public class wd_frd : MonoBehaviour {
 			if( g_igui_wd.scrollView5.scrollPosition.y>=0){
 				// With a 500 high view scrolled to 200, a row whose top is at 700 or lower moves
 				// up six positions to 100.
-				if(g_lis_Friends_UIItems[i].fPos_Up >= g_igui_wd.scrollView5.scrollPosition.y + tRect.height){
+				while(g_lis_Friends_UIItems[i].fPos_Up >= g_igui_wd.scrollView5.scrollPosition.y + tRect.height && g_lis_Friends_UIItems[i].nID - 6 >= 0){
 					if(g_lis_Friends_UIItems[i].nID - 6 >= 0){
 						g_lis_Friends_UIItems[i].nID -=6;
 						pos_i = g_lis_Friends_UIItems[i].nID;
 						bUpdate = true;
 						print("up "+ i +"  "+pos_i);
+						g_lis_Friends_UIItems[i].fPos_Up = (float)(pos_i)*height_sum;
+						g_lis_Friends_UIItems[i].fPos_Down = (float)(pos_i)*height_sum +height_sum;
 					}
 				}
 			}
