@@ -93,6 +93,7 @@ public class wd_rank : MonoBehaviour
 
 		for (int i = 0 ; i < 6 ; i ++) {
 
+			g_lis_RANK_Items[i].nID = i ;
 			g_lis_RANK_Items[i].fPos_Up = i * Ys ;
 			g_lis_RANK_Items[i].fPos_Down = i * Ys + Ys ;
 
@@ -334,7 +335,11 @@ public class wd_rank : MonoBehaviour
 			if (g_lis_RankData[i].nLoadImageStage == 1) {
 				g_lis_RankData[i].nLoadImageStage = 2 ;
 				g_igui_wd.g_f_Prev_ScrollY = -100 ;
-				SVItems_Set_Init() ;
+				for (int j = 0 ; j < g_lis_RANK_Items.Count ; j ++) {
+					if (g_lis_RANK_Items[j].nID == i) {
+						g_lis_RANK_Items[j].img_Pic.image = g_lis_RankData[i].tex_pic ;
+					}
+				}
 			}
 		}
 
