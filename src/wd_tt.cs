@@ -132,6 +132,14 @@ public iGUICode_World g_igui_wd;
 		WWW www = new WWW ((string)XML_DB.g_lis_BaseValue_S[116].sValue,form);
 		
 		yield return www;
+		if(!string.IsNullOrEmpty(www.error))
+		{
+			g_igui_wd.container39.passive=false;
+			g_igui_wd.label287.label.text=www.error;
+			g_igui_wd.label287.setEnabled(true);
+			g_igui_wd.SetPassive_Containers(false);
+			yield break;
+		}
 		g_igui_wd.label171.label.text=www.text;
 		
 		print(www.text);
