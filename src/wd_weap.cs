@@ -203,6 +203,9 @@ public class wd_weap : MonoBehaviour
 			g_igui_wd.button118.setEnabled(true);
 			g_igui_wd.button119.setEnabled(true);
 			g_igui_wd.button120.setEnabled(true);
+			g_igui_wd.button121.setEnabled(true);
+			g_igui_wd.button122.setEnabled(true);
+			g_igui_wd.button123.setEnabled(true);
 			
 			g_igui_wd.button118.style.normal.background = g_igui_wd.button118.style.onNormal.background;
 			g_igui_wd.button119.style.normal.background = g_igui_wd.button119.style.onNormal.background;
