@@ -271,6 +271,12 @@ public class wd_core : MonoBehaviour {
 		
 		WWW www = new WWW( (string)XML_DB.g_lis_BaseValue_S[105].sValue, form );
 		yield return www;
+		if ( !string.IsNullOrEmpty( www.error ) ){
+			g_igui_wd.container39.passive = false;
+			g_igui_wd.label287.label.text = www.error;
+			g_igui_wd.label287.setEnabled( true );
+			yield break;
+		}
 		print( www.text );
 		
 		XML_DB.Data_Reset_BeforeLogin();
@@ -671,6 +677,12 @@ public class wd_core : MonoBehaviour {
 		
 		WWW www = new WWW( "http://www.gameserver.example/app_db/game/createanonymous.php", form );
 		yield return www;	
+		if ( !string.IsNullOrEmpty( www.error ) ){
+			g_igui_wd.container39.passive = false;
+			g_igui_wd.label287.label.text = www.error;
+			g_igui_wd.label287.setEnabled( true );
+			yield break;
+		}
 		
 		print( www.text );
 		
