@@ -2040,6 +2040,7 @@ public class iGUICode_ggs : MonoBehaviour {
 				bNeedUpdate = true;
 			}
 			if (bNeedUpdate && g_lis_OnlineRoomGUIItems[n].nID >= 0 && g_lis_OnlineRoomGUIItems[n].nID < g_myList.Count) {
+				g_f_Prev_ScrollY = -100f;
 				g_lis_OnlineRoomGUIItems[n].img_bar
 					.setPosition(new Vector2(0,((nRecord) * (fItemHeight))));
 				if (g_lis_OnlineRoomGUIItems[n].nID % 2 == 0) {

@@ -254,7 +254,7 @@ public class wd_ach : MonoBehaviour {
 
 	/// <summary>
 	/// Recycles rows while scrolling, as wd_frd does: a row above the view jumps six entries down,
-	/// one below the view six entries up.
+	/// one below the view six entries up, until it is back in range.
 	/// </summary>
 	void AchieveUIItems_Dynamics(){
 		if (g_lis_Achieve_UIItems == null || !g_igui_wd.container44.enabled) return;
@@ -265,9 +265,10 @@ public class wd_ach : MonoBehaviour {
 		float height_sum = tRect.height/5.0f;
 		for (int i=0;i<g_lis_Achieve_UIItems.Count;i++){
 			clsAchieve_UIItems item = g_lis_Achieve_UIItems[i];
-			if (item.fPos_Down < g_f_Prev_ScrollY && item.nID + 6 < g_lis_Achieve_Data.Count){
+			while (item.fPos_Down < g_f_Prev_ScrollY && item.nID + 6 < g_lis_Achieve_Data.Count){
 				AchieveUIItems_Fill(item, item.nID + 6, tRect, height_sum);
-			}else if (g_f_Prev_ScrollY >= 0 && item.fPos_Up >= g_f_Prev_ScrollY + tRect.height && item.nID - 6 >= 0){
+			}
+			while (g_f_Prev_ScrollY >= 0 && item.fPos_Up >= g_f_Prev_ScrollY + tRect.height && item.nID - 6 >= 0){
 				AchieveUIItems_Fill(item, item.nID - 6, tRect, height_sum);
 			}
 		}

@@ -381,6 +381,7 @@ public class wd_rank : MonoBehaviour
 			}
 
 			if (b_Need_Set) {
+				g_igui_wd.g_f_Prev_ScrollY = -100 ;
 				g_lis_RANK_Items[i].fPos_Up 	= nID * Ys ;
 				g_lis_RANK_Items[i].fPos_Down 	= nID * Ys + Ys ;
 
