@@ -33,13 +33,15 @@ namespace Game.Tests
 		{
 			const string look = "frames 300\nshow button144\nshow button146\nshow image295\nshow image373\nshow label348\n";
 			string live = PlayerRun.Run(look, PlayerRun.NewDataDir(), m_server.Url);
-			string none = PlayerRun.Run(look, PlayerRun.NewDataDir(), "http://127.0.0.1:9");
+			string none = PlayerRun.Run(look + "click button188\nframes 100\nshow container39\nshow label287\n", PlayerRun.NewDataDir(), "http://127.0.0.1:9");
 			foreach (string b in new[] { "button144", "button146", "image295", "image373" })
 			{
 				Assert.Contains("passive=False", Last(live, b));
 				Assert.Contains("passive=True", Last(none, b));
 			}
 			Assert.Contains("text=\"Server not reachable\"", Last(none, "label348"));
+			Assert.Contains("passive=False", Last(none, "container39"));
+			Assert.Contains("enabled=True", Last(none, "label287"));
 		}
 
 		[Fact]

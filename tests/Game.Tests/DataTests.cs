@@ -56,6 +56,9 @@ namespace Game.Tests
 			Assert.Equal(nBefore + 150, (int)XML_DB.g_obs_nMoney);
 			string sExpect = XML_DB.Md5Sum((XML_DB.g_obs_nMoney + XML_DB.g_obs_Now_nAdvClick + XML_DB.g_obs_Now_nFBShare) + (string)XML_DB.g_lis_BaseValue_S[8].sValue);
 			Assert.Equal(sExpect, (string)XML_DB.g_obs_str_Hash);
+			Assert.False(XML_DB.Value_Change(-(XML_DB.g_obs_nMoney + 1), 0, 0));
+			Assert.Equal(nBefore + 150, (int)XML_DB.g_obs_nMoney);
+			Assert.True(XML_DB.Value_Change(1, 0, 0));
 
 			XML_DB.g_obs_nMoney = 999999;
 			Assert.False(XML_DB.Value_Change(1, 0, 0));

@@ -188,7 +188,7 @@ namespace Game.Tests
 		public void WeaponModelIsBoughtAndAnOwnedOneEquipped()
 		{
 			string o = Run(Guest + "click button5\nframes 2\nclick button74\nframes 2\nclick button99\nframes 2\nclick button117\nframes 2\nclick image235\nframes 2\nshow label155\nshow button127\n"
-				+ "click button127\nframes 2\nshow label55\nshow button126\nclick image234\nframes 2\nshow label155\nshow button126\nclick button126\nframes 2\nshow button126\n");
+				+ "click button127\nframes 2\nshow label55\nshow button126\nclick image234\nframes 2\nshow label155\nshow button126\nclick button126\nframes 2\nshow button126\nclick button114\nframes 2\nshow button123\n");
 			Assert.Contains("MN-2", Shown(o, "label155")[0]);
 			Assert.Contains("( $1,500 )", Shown(o, "button127")[0]);
 			Assert.Contains("text=\"$500\"", Shown(o, "label55")[0]);
@@ -196,6 +196,7 @@ namespace Game.Tests
 			Assert.Contains("MN-1", Shown(o, "label155")[1]);
 			Assert.Contains("enabled=True", Shown(o, "button126")[1]);
 			Assert.Contains("enabled=False", Shown(o, "button126")[2]);
+			Assert.Contains("enabled=True", Shown(o, "button123")[0]);
 		}
 
 		[Fact]

@@ -219,7 +219,7 @@ namespace Game.Tests
 				Assert.Equal(shots - 1, (int)other.g_scp_RCar2.g_nItem_Gun);
 
 				// The guest holds its brake for its first ten seconds, so the host finishes first; both drive their three laps.
-				int money = XML_DB.g_obs_nMoney;
+				int money = XML_DB.g_obs_nMoney, wins = XML_DB.g_n_ach_Win_MP_WIFI;
 				const string Results = "container5 Container root=iGUICode_Scence0 enabled=True";
 				string result = "", guestResult = "";
 				for (int i = 0; i < 400 && !(result.Contains(Results) && guestResult.Contains(Results)); i++)
@@ -236,6 +236,7 @@ namespace Game.Tests
 				Assert.Contains("label39 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"" + NetCoreWork.g_str_Name + "\"", result);
 				Assert.Contains("label45 Label root=iGUICode_Scence0 enabled=True passive=False opacity=1 scale=1 text=\"" + prize + "\"", result);
 				Assert.Equal(money + prize, (int)XML_DB.g_obs_nMoney);
+				Assert.Equal(wins + 1, XML_DB.g_n_ach_Win_MP_WIFI);
 
 				// Both come back to the World, the host to the ranking input first, and then to the room.
 				string menu = both("click button3\nframes 200\nshow container19\nclick button41\nframes 60\nshow iGUICode_ggs.container3\n", "click button3\nframes 200\n");

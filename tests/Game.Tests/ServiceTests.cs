@@ -40,6 +40,16 @@ namespace Game.Tests
 			string cancelled = PlayerRun.Run(login + "show container39\nshow label55\n", PlayerRun.NewDataDir(), server);
 			Assert.Contains("container39 Container root=iGUICode_World enabled=True", cancelled);
 			Assert.DoesNotContain("Post indiv", cancelled);
+			// The server goes away after the start: the sign-in shows the error and not "Signed in".
+			ServerProcess gone = new ServerProcess();
+			using (PlayerSession session = new PlayerSession(PlayerRun.NewDataDir(), gone.Url, user))
+			{
+				session.Do("frames 200\n");
+				gone.Dispose();
+				string failed = session.Do(login + "show label287\n");
+				Assert.Contains("label287 Label root=iGUICode_World enabled=True", failed);
+				Assert.DoesNotContain("Signed in", failed);
+			}
 			return second;
 		}
 
