@@ -2248,7 +2248,7 @@ public class XML_DB : MonoBehaviour {
 		}
 	}
 
-	public static string Md5Sum (string input) {
+	public static string Sha256Sum (string input) {
 		System.Security.Cryptography.SHA256 sha256Hasher = System.Security.Cryptography.SHA256.Create();
 		
 		// Convert the input string to a byte array and compute the hash.
@@ -2269,7 +2269,7 @@ public class XML_DB : MonoBehaviour {
 		int nCur = g_obs_nMoney;
 		int nADC_T = g_obs_Now_nAdvClick;
 		int nFB_T = g_obs_Now_nFBShare;
-		string strChecksum = Md5Sum ((nCur + nADC_T + nFB_T) + (string)g_lis_BaseValue_S [8].sValue);
+		string strChecksum = Sha256Sum ((nCur + nADC_T + nFB_T) + (string)g_lis_BaseValue_S [8].sValue);
 		if (strChecksum == g_obs_str_Hash) {
 			g_obs_nMoney += nCoin;
 			g_obs_Now_nAdvClick += nADc;
@@ -2284,7 +2284,7 @@ public class XML_DB : MonoBehaviour {
 			nADC_T = g_obs_Now_nAdvClick;
 			nFB_T = g_obs_Now_nFBShare;
 			
-			g_obs_str_Hash = Md5Sum ((nCur + nADC_T + nFB_T) + (string)g_lis_BaseValue_S [8].sValue);
+			g_obs_str_Hash = Sha256Sum ((nCur + nADC_T + nFB_T) + (string)g_lis_BaseValue_S [8].sValue);
 			Q_DataSave ();
 			return true;
 		}
@@ -2324,7 +2324,7 @@ public class XML_DB : MonoBehaviour {
 		string strN0 = Convert_String2base64 (strData);
 		string strN1 = Convert_String2base64 (sGID);
 
-		string hash = Md5Sum (strN0+strN1+g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (strN0+strN1+g_lis_BaseValue_S [8].sValue).ToLower();
 
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[172].sValue, strN0);
@@ -2364,7 +2364,7 @@ public class XML_DB : MonoBehaviour {
 
 	private IEnumerator Post_UpdateTime () {
 		
-		string hash = Md5Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[152].sValue, g_sRec_GID);
@@ -2466,7 +2466,7 @@ public class XML_DB : MonoBehaviour {
 
 
 	private IEnumerator Get_Friends_Info () {
-		string hash = Md5Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[152].sValue, g_sRec_GID);
@@ -2715,7 +2715,7 @@ public class XML_DB : MonoBehaviour {
 		string strN0 = Convert_String2base64 (sAfterW);
 		string strN1 = Convert_String2base64 (sSelW);
 		
-		string hash = Md5Sum (sAfterW + sSelW + g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (sAfterW + sSelW + g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[148].sValue, strN0);
@@ -2750,7 +2750,7 @@ public class XML_DB : MonoBehaviour {
 	}
 
 	private IEnumerator Get_Chat_UnRead () {
-		string hash = Md5Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		
 		WWWForm form = new WWWForm ();
@@ -3088,7 +3088,7 @@ public class XML_DB : MonoBehaviour {
 	}
 
 	public  IEnumerator Get_Achieve_User () {
-		string hash = Md5Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[152].sValue, g_sRec_GID);
@@ -3167,7 +3167,7 @@ public class XML_DB : MonoBehaviour {
 	public IEnumerator Get_Achieve_Friends () {
 		string sSel = Get_Friends_SQL_FULL_GID ();
 		string sSel64= Convert_String2base64(sSel);
-		string hash = Md5Sum (sSel64 + g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (sSel64 + g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[175].sValue, sSel64);
@@ -3367,7 +3367,7 @@ public class XML_DB : MonoBehaviour {
 	
 	public  IEnumerator Post_Achieve (int nType0, int nType1, int nPass) {
 		print("===========");
-		string hash = Md5Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
+		string hash = Sha256Sum (g_sRec_GID+g_lis_BaseValue_S [8].sValue).ToLower();
 		
 		WWWForm form = new WWWForm ();
 		form.AddField (g_lis_BaseValue_S[152].sValue, g_sRec_GID);

@@ -58,7 +58,7 @@ public class cdo_iap_work : MonoBehaviour
 
 	private static IEnumerator Post_Verify()
 	{
-		string hash = XML_DB.Md5Sum(g_itm_sku + g_item_orderID + g_item_purchaseTime + g_item_payload + XML_DB.g_sRec_GID +
+		string hash = XML_DB.Sha256Sum(g_itm_sku + g_item_orderID + g_item_purchaseTime + g_item_payload + XML_DB.g_sRec_GID +
 			(string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
 
 		WWWForm form = new WWWForm();

@@ -313,13 +313,13 @@ In iGUI system, if you press and release sth, this function might be launch
 	/// <summary>
 	/// Returns the SHA-256 of the ASCII bytes of input as 64 uppercase hex characters.
 	/// </summary>
-	public string Md5Sum(string input)
+	public string Sha256Sum(string input)
 	{
 		
 		// Step 1, calculate SHA-256 hash from input
-		SHA256 md5 = System.Security.Cryptography.SHA256.Create();
+		SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
 		byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
-		byte[] hash = md5.ComputeHash(inputBytes);
+		byte[] hash = sha256.ComputeHash(inputBytes);
 		
 		// Step 2, convert byte array to hex string
 		StringBuilder sb = new StringBuilder();

@@ -430,7 +430,7 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 
 	private IEnumerator Post_Logout() {
-		string hash = Md5Sum (XML_DB.g_sRec_GID+(string)XML_DB.g_lis_BaseValue_S [8].sValue).ToLower ();
+		string hash = Sha256Sum (XML_DB.g_sRec_GID+(string)XML_DB.g_lis_BaseValue_S [8].sValue).ToLower ();
 		WWWForm form = new WWWForm();
 		form.AddField((string)XML_DB.g_lis_BaseValue_S [152].sValue, XML_DB.g_sRec_GID );
 		form.AddField((string)XML_DB.g_lis_BaseValue_S [153].sValue, hash );
@@ -450,7 +450,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 	public IEnumerator Post_AddCoinsPackage(string sItem) {
 		string s64T0 = XML_DB.Convert_String2base64 (XML_DB.g_str_Dispname);
-		string hash = XML_DB.Md5Sum (XML_DB.g_sRec_GID+s64T0+(string)XML_DB.g_lis_BaseValue_S [8].sValue).ToLower ();
+		string hash = XML_DB.Sha256Sum (XML_DB.g_sRec_GID+s64T0+(string)XML_DB.g_lis_BaseValue_S [8].sValue).ToLower ();
 		WWWForm form = new WWWForm();
 		form.AddField((string)XML_DB.g_lis_BaseValue_S [149].sValue, s64T0 );
 		form.AddField((string)XML_DB.g_lis_BaseValue_S [152].sValue, XML_DB.g_sRec_GID );

@@ -753,12 +753,12 @@ public partial class iGUICode_World : MonoBehaviour
 	/// Returns the SHA-256 of the ASCII bytes of the input as 64 uppercase hex characters.
 	/// Characters outside ASCII are encoded as '?', so different strings can hash the same.
 	/// </summary>
-	public string Md5Sum(string input)
+	public string Sha256Sum(string input)
 	{
 	    // Use input string to calculate SHA-256 hash
-	    System.Security.Cryptography.SHA256 md5 = System.Security.Cryptography.SHA256.Create();
+	    System.Security.Cryptography.SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
 	    byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
-	    byte[] hashBytes = md5.ComputeHash(inputBytes);
+	    byte[] hashBytes = sha256.ComputeHash(inputBytes);
 	
 	    // Convert the byte array to hexadecimal string
 	    StringBuilder sb = new StringBuilder();

@@ -1098,10 +1098,10 @@ public class iGUICode_ggs : MonoBehaviour {
 		XML_DB.SndEffect_Play(0);
 		if (XML_DB.g_str_Dispname.Length < 3 || XML_DB.g_str_Dispname.Length > 12) return;
 	}
-	public string Md5Sum (string input) {
-		System.Security.Cryptography.SHA256 md5 = System.Security.Cryptography.SHA256.Create();
+	public string Sha256Sum (string input) {
+		System.Security.Cryptography.SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
 		byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
-		byte[] hash = md5.ComputeHash(inputBytes);
+		byte[] hash = sha256.ComputeHash(inputBytes);
 		StringBuilder sb = new StringBuilder();
 		for (int i = 0; i < hash.Length; i++) {
 			sb.Append(hash[i].ToString("X2"));

@@ -150,7 +150,7 @@ public partial class wd_chat : MonoBehaviour
 
 	public IEnumerator Post_Chat( string sMessage, string sTargetGID, string sTargetName )
 	{
-		string hash = XML_DB.Md5Sum( XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum( XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[163].sValue, XML_DB.g_sRec_GID );
@@ -171,7 +171,7 @@ public partial class wd_chat : MonoBehaviour
 
 	public IEnumerator Get_Chat( string sTargetGID, string sSelType )
 	{
-		string hash = XML_DB.Md5Sum(  XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum(  XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[163].sValue, XML_DB.g_sRec_GID );

@@ -49,7 +49,7 @@ public class wd_core : MonoBehaviour {
 		string s64T3 = XML_DB.Convert_String2base64(XML_DB.g_str_Email);
 		string s64T4 = XML_DB.Convert_String2base64(XML_DB.Get_UDID());
 		
-		string hash = XML_DB.Md5Sum( s64T1 + s64T2 +  (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum( s64T1 + s64T2 +  (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[149].sValue, s64T0 );
@@ -140,7 +140,7 @@ public class wd_core : MonoBehaviour {
 	}
 
 	private IEnumerator PostText( string strText ){
-		string hash = XML_DB.Md5Sum( (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum( (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[158].sValue, strText );
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[146].sValue , hash );
@@ -157,7 +157,7 @@ public class wd_core : MonoBehaviour {
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[140].sValue, XML_DB.g_s_InstallVersion );
 		
 		
-		string hash = XML_DB.Md5Sum( XML_DB.g_sRec_GID + XML_DB.g_str_PlatformType + XML_DB.g_str_PlatformVer + 
+		string hash = XML_DB.Sha256Sum( XML_DB.g_sRec_GID + XML_DB.g_str_PlatformType + XML_DB.g_str_PlatformVer + 
 		                            (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
 
 		
@@ -209,7 +209,7 @@ public class wd_core : MonoBehaviour {
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[142].sValue, nSum );
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[143].sValue, (int)XML_DB.g_nRec_Acc_Score );
 		
-		string hash = XML_DB.Md5Sum( (string)XML_DB.g_strUDID + XML_DB.g_sRec_GID + XML_DB.g_str_PlatformType + XML_DB.g_str_PlatformVer +
+		string hash = XML_DB.Sha256Sum( (string)XML_DB.g_strUDID + XML_DB.g_sRec_GID + XML_DB.g_str_PlatformType + XML_DB.g_str_PlatformVer +
 		                            nT + nT2 + nT3 + XML_DB.g_s_InstallVersion + XML_DB.g_n_BattleCount + nSum + 
 		                            XML_DB.g_nRec_Acc_Score +
 		                            (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
@@ -262,7 +262,7 @@ public class wd_core : MonoBehaviour {
 		string s64T0 = XML_DB.Convert_String2base64(XML_DB.g_str_Logonname);
 		string s64T1 = XML_DB.Convert_String2base64(XML_DB.g_str_Password);
 		
-		string hash = XML_DB.Md5Sum( s64T0 + s64T1 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
+		string hash = XML_DB.Sha256Sum( s64T0 + s64T1 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[157].sValue, s64T0 );
@@ -320,7 +320,7 @@ public class wd_core : MonoBehaviour {
 					cdo_fb_work.IsFrindsInfoLoaded = false;
 					
 					string sBase64 = XML_DB.Convert_base642String( s10 );
-					string hash2 = XML_DB.Md5Sum( sBase64 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
+					string hash2 = XML_DB.Sha256Sum( sBase64 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
 					
 					if ( hash2 == s11 ){
 						XML_DB.Data_Int_set_To( sBase64 );
@@ -462,7 +462,7 @@ public class wd_core : MonoBehaviour {
 		string sN0 = XML_DB.Convert_String2base64( sUDString );
 		string sN1 = XML_DB.Convert_String2base64( sGID );
 		
-		string hash = XML_DB.Md5Sum( sN0 + sN1 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
+		string hash = XML_DB.Sha256Sum( sN0 + sN1 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
 		
 		print( sUDString );
 		
@@ -537,7 +537,7 @@ public class wd_core : MonoBehaviour {
 		
 		print( "post offline start" );
 		
-		string hash = XML_DB.Md5Sum( XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum( XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		
 		string sT0 = "na";
 		if (cdo_fb_work.g_n_login == 50){
@@ -577,7 +577,7 @@ public class wd_core : MonoBehaviour {
 		
 		print( "post offline start" );
 		
-		string hash = XML_DB.Md5Sum( XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum( XML_DB.g_sRec_GID + (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[163].sValue, XML_DB.g_sRec_GID );
@@ -600,7 +600,7 @@ public class wd_core : MonoBehaviour {
 		
 		string s64T0 = XML_DB.Convert_String2base64(XML_DB.g_str_Password);
 		
-		string hash = XML_DB.Md5Sum( XML_DB.g_sRec_GID + s64T0 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
+		string hash = XML_DB.Sha256Sum( XML_DB.g_sRec_GID + s64T0 + (string)XML_DB.g_lis_BaseValue_S[8].sValue  ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[149].sValue, XML_DB.g_str_Dispname );
@@ -667,7 +667,7 @@ public class wd_core : MonoBehaviour {
 	public IEnumerator Post_Anonymous(){		
 		string s64T4 = XML_DB.Convert_String2base64(XML_DB.Get_UDID());
 		
-		string hash = XML_DB.Md5Sum( s64T4 +  (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
+		string hash = XML_DB.Sha256Sum( s64T4 +  (string)XML_DB.g_lis_BaseValue_S[8].sValue ).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[66].sValue, s64T4 );

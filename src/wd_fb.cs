@@ -97,7 +97,7 @@ public class wd_fb : MonoBehaviour {
         string s64T1 = XML_DB.Convert_String2base64(cdo_fb_work.g_str_email);
 
         string hash =
-            XML_DB.Md5Sum(s64T0 + cdo_fb_work.g_str_User_ID +
+            XML_DB.Sha256Sum(s64T0 + cdo_fb_work.g_str_User_ID +
             ((string)XML_DB.g_lis_BaseValue_S[8].sValue)).ToLower();
 
         WWWForm form = new WWWForm();
@@ -177,7 +177,7 @@ public class wd_fb : MonoBehaviour {
                             XML_DB.g_nRec_AdvClick = i1;
                             XML_DB.g_nRec_FBShare = i2;
                             string s64T = XML_DB.Convert_base642String(s3);
-                            string sHash = XML_DB.Md5Sum(s64T + (string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
+                            string sHash = XML_DB.Sha256Sum(s64T + (string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
                             XML_DB.g_b_ReqGetFriends = true;
                             if (sHash == s4)
                             {

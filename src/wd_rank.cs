@@ -493,7 +493,7 @@ public class wd_rank : MonoBehaviour
 		string sN0 = XML_DB.Convert_String2base64(sAfterW) ;
 		string sN1 = XML_DB.Convert_String2base64(sSelW) ;
 		
-		String hash = (XML_DB.Md5Sum(sAfterW + sSelW + (string) XML_DB.g_lis_BaseValue_S[8].sValue)).ToLower() ;
+		String hash = (XML_DB.Sha256Sum(sAfterW + sSelW + (string) XML_DB.g_lis_BaseValue_S[8].sValue)).ToLower() ;
 		
 		WWWForm form = new WWWForm();
 		form.AddField((string) XML_DB.g_lis_BaseValue_S[148].sValue, sN0);

@@ -112,7 +112,7 @@ public iGUICode_World g_igui_wd;
 		
 		
 		
-		string hash = XML_DB.Md5Sum(s64T0+ cdo_tt_work.g_str_User_ID+(string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
+		string hash = XML_DB.Sha256Sum(s64T0+ cdo_tt_work.g_str_User_ID+(string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
 		
 		
 		WWWForm form = new WWWForm();
@@ -221,7 +221,7 @@ public iGUICode_World g_igui_wd;
 						
 						s64T1=XML_DB.Convert_base642String(Pxy10);
 						
-						string Pxy11Check = XML_DB.Md5Sum(s64T1+ (string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
+						string Pxy11Check = XML_DB.Sha256Sum(s64T1+ (string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
 						
 						if(Pxy11Check==Pxy11){
 							print(s64T1);

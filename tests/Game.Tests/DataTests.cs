@@ -54,7 +54,7 @@ namespace Game.Tests
 			int nBefore = XML_DB.g_obs_nMoney;
 			Assert.True(XML_DB.Value_Change(150, 2, 1));
 			Assert.Equal(nBefore + 150, (int)XML_DB.g_obs_nMoney);
-			string sExpect = XML_DB.Md5Sum((XML_DB.g_obs_nMoney + XML_DB.g_obs_Now_nAdvClick + XML_DB.g_obs_Now_nFBShare) + (string)XML_DB.g_lis_BaseValue_S[8].sValue);
+			string sExpect = XML_DB.Sha256Sum((XML_DB.g_obs_nMoney + XML_DB.g_obs_Now_nAdvClick + XML_DB.g_obs_Now_nFBShare) + (string)XML_DB.g_lis_BaseValue_S[8].sValue);
 			Assert.Equal(sExpect, (string)XML_DB.g_obs_str_Hash);
 			Assert.False(XML_DB.Value_Change(-(XML_DB.g_obs_nMoney + 1), 0, 0));
 			Assert.Equal(nBefore + 150, (int)XML_DB.g_obs_nMoney);
