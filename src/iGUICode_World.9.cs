@@ -295,7 +295,7 @@ public partial class iGUICode_World : MonoBehaviour {
 		g_wd_Rank.DropDownList_TriggerAction();
 	}
 	
-	public void myMethod( iGUIElement caller ){
+	public void FriendRow_Button_ClickUp( iGUIElement caller ){
 		
 		// Presses are ignored while a scroll drag is in progress, so a swipe over a row does not
 		// count as a click.

@@ -125,8 +125,8 @@ public class wd_frd : MonoBehaviour {
 		g_lis_Friends_UIItems[5].btn_add = g_igui_wd.button176;
 	
 
-		// Arrange adds a click callback with +=, so calling it again would attach myMethod to each
-		// button a second time.
+		// Arrange adds a click callback with +=, so calling it again would attach
+		// FriendRow_Button_ClickUp to each button a second time.
 		FriendsUIItems_Arrange();
 	}
 
@@ -228,7 +228,7 @@ public class wd_frd : MonoBehaviour {
 			g_lis_Friends_UIItems[i].btn_add.setDynamicFontSize(0.5f);
 			g_lis_Friends_UIItems[i].btn_add.label.text = g_igui_wd.g_xml_Text.XML_Get_ITEM_Text("word2");
 			g_lis_Friends_UIItems[i].btn_add.setEnabled(true);
-			g_lis_Friends_UIItems[i].btn_add.clickUpCallback += new iGUI.iGUIEventCallback(g_igui_wd.myMethod);
+			g_lis_Friends_UIItems[i].btn_add.clickUpCallback += new iGUI.iGUIEventCallback(g_igui_wd.FriendRow_Button_ClickUp);
 			g_lis_Friends_UIItems[i].btn_add.style.alignment = TextAnchor.MiddleCenter;
 		}
 		

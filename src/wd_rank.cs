@@ -186,7 +186,7 @@ public class wd_rank : MonoBehaviour
 			g_lis_RANK_Items[i].btn_add.dynamicFontSize = g_igui_wd.g_xml_Text.Get_VAR_DFS("word2",0);
 			g_lis_RANK_Items[i].btn_add.label.text = g_igui_wd.g_xml_Text.XML_Get_ITEM_Text("word2",0) ;
 			g_lis_RANK_Items[i].btn_add.setEnabled(true) ;	
-			g_lis_RANK_Items[i].btn_add.clickUpCallback += myMethod ;
+			g_lis_RANK_Items[i].btn_add.clickUpCallback += RankRow_Button_ClickUp ;
 			g_lis_RANK_Items[i].btn_add.style.alignment = TextAnchor.MiddleCenter;
 		}
 
@@ -743,7 +743,7 @@ public class wd_rank : MonoBehaviour
 		}
 	}
 
-	public void myMethod(iGUIElement caller) {
+	public void RankRow_Button_ClickUp(iGUIElement caller) {
 		if (g_b_SV2_NotAllow_Press) {
 			return ;
 		}
