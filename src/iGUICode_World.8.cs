@@ -484,7 +484,7 @@ public partial class iGUICode_World : MonoBehaviour {
 		print("slider2");
 		
 		// off
-		string strObjOff = ""  + (string) XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		string strObjOff = ""  + (string) XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		g_wd_Cardetail.Show_Car(strObjOff , false);
 		image142.setEnabled(true);
 		image143.setEnabled(true);
@@ -504,7 +504,7 @@ public partial class iGUICode_World : MonoBehaviour {
 		}
 		
 		// on
-		string strObj = ""  + (string) XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		string strObj = ""  + (string) XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		g_wd_Cardetail.Show_Car(strObj , true);
 		g_wd_Cardetail.sel_car();
 		

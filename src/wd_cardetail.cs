@@ -36,7 +36,7 @@ public class wd_cardetail : MonoBehaviour
 			Hide_all_cars();
 			// A car's tag is the configured prefix plus its list index, e.g. prefix + 3 for the
 			// fourth car. Each scene model must carry that exact tag.
-			string strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+			string strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 			Show_Car(strCarTag,true);
 			Car_Skin_Init();
 		}
@@ -52,7 +52,7 @@ public class wd_cardetail : MonoBehaviour
 		// arrows. Every index in the list still needs a tagged object.
 		for(int i =0; i < XML_DB.g_lis_Car.Count; i++)
 		{
-			string strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + i;
+			string strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + i;
 			
 			Show_Car(strCarTag, false);
 		}
@@ -85,7 +85,7 @@ public class wd_cardetail : MonoBehaviour
 		XML_DB.SndEffect_Play(0);		
 		
 		Hide_all_cars();
-		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		Show_Car(strCarTag,false);
 		
 		// The index is decremented before the clamp, so a press at the first car leaves it at 0
@@ -103,7 +103,7 @@ public class wd_cardetail : MonoBehaviour
 		// The slider counts from 1 while the index counts from 0. setValueSilent moves it without
 		// firing its change handler, which would select a car again.
 		g_igui_wd.intHorizontalSlider2.setValueSilent(XML_DB.g_nCarSel+1);
-		strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		Show_Car(strCarTag,true);
 		// After any step back a next car exists, so the forward arrows are switched on again.
 		g_igui_wd.image143.setEnabled(true);
@@ -136,7 +136,7 @@ public class wd_cardetail : MonoBehaviour
 		XML_DB.SndEffect_Play(0);
 		
 		Hide_all_cars();
-		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		Show_Car(strCarTag,false);
 		
 		
@@ -154,7 +154,7 @@ public class wd_cardetail : MonoBehaviour
 		}
 		// The slider is 1-based, so car index 9 shows as 10.
 		g_igui_wd.intHorizontalSlider2.setValueSilent(XML_DB.g_nCarSel+1);
-		strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		Show_Car(strCarTag,true);
 		
 		
@@ -724,7 +724,7 @@ public class wd_cardetail : MonoBehaviour
 			
 		}
 		
-		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		GameObject m_TagCar = GameObject.FindWithTag(strCarTag);
 		nColor = XML_DB.lis_CarData[XML_DB.g_nCarSel].nColor;
 		// Only colours 0 to 3 are applied to the skin. Other values leave the current material as
@@ -2155,7 +2155,7 @@ public class wd_cardetail : MonoBehaviour
 	public void Change_Car_Skin(int _nColor)
 	{
 		g_igui_wd.g_n_Cur_Sel_Car_Color = _nColor;
-		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_nCarSel;
+		string strCarTag = (string)XML_DB.g_lis_BaseValue_S[(int)MY_BASEVALUE_S.SHIP_TAG].sValue + XML_DB.g_nCarSel;
 		GameObject m_TagCar = GameObject.FindWithTag(strCarTag);
 		Component[] CarChild = m_TagCar.GetComponentsInChildren(typeof(carSkin));	
 		foreach(carSkin _Child in CarChild)
