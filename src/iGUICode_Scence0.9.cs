@@ -5,7 +5,7 @@ public partial class iGUICode_Scence0 : UnityEngine.MonoBehaviour
     public System.Collections.IEnumerator Post_AddCoinsPackage(string sItem)
     {
         string s64T0 = XML_DB.Convert_String2base64(XML_DB.g_str_Dispname);
-        // The signature is the lowercase MD5 of the GID, the Base64 name and base value 8, in that
+        // The signature is the lowercase SHA-256 of the GID, the Base64 name and base value 8, in that
         // order, so the fields posted below must carry these same strings.
         string hash = XML_DB.Sha256Sum(XML_DB.g_sRec_GID + s64T0 + (string)XML_DB.g_lis_BaseValue_S[8].sValue).ToLower();
 
