@@ -1499,6 +1499,7 @@ public class wd_cardetail : MonoBehaviour
 		if((int)XML_DB.g_obs_nMoney >= _Amount / 2 && (int)XML_DB.g_obs_Now_nAdvClick >= (int)XML_DB.g_lis_BaseValue_I[10].nValue)
 		{
 			g_igui_wd.button104.labelColor = Color.white;
+			g_igui_wd.button104.passive = false;
 		}
 		else
 		{
@@ -1820,8 +1821,7 @@ public class wd_cardetail : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Applies the affordability colours for the previewed level's price. Shield has no case here,
-	/// so its buy labels keep their previous colours.
+	/// Applies the affordability colours for the previewed level's price.
 	/// </summary>
 	void CarDetail_Check_enough_money(int _type)
 	{
@@ -1896,6 +1896,18 @@ public class wd_cardetail : MonoBehaviour
 						&& (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nSel_Susp)
 					{				
 						CarDetail_check_money_amount((int)XML_DB.g_lis_cardetail[i].nP);	
+					}
+				}
+				break;
+				
+			case (int)XML_DB.SAMPLE_WEAP.ITEM_CAR_SHIELD:
+				g_igui_wd.button186.style.normal.background = g_igui_wd.button186.style.onHover.background;
+				for(int i=0;i<XML_DB.g_lis_cardetail.Count;i++)
+				{
+					if((int)XML_DB.g_lis_cardetail[i].nT == _type 
+						&& (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nSel_Shield)
+					{
+						CarDetail_check_money_amount((int)XML_DB.g_lis_cardetail[i].nP);
 					}
 				}
 				break;
@@ -1978,6 +1990,18 @@ public class wd_cardetail : MonoBehaviour
 				{
 					if((int)XML_DB.g_lis_cardetail[i].nT == _type 
 						&& (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nSel_Susp)
+					{
+						XML_DB.g_lis_cardetail[i].nEnB = 0;
+					}
+				}
+			break;
+			
+			case (int)XML_DB.SAMPLE_WEAP.ITEM_CAR_SHIELD:
+				g_igui_wd.button186.style.normal.background = g_igui_wd.button186.style.onHover.background;
+				for(int i=0;i<XML_DB.g_lis_cardetail.Count;i++)
+				{
+					if((int)XML_DB.g_lis_cardetail[i].nT == _type 
+						&& (int)XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nSel_Shield)
 					{
 						XML_DB.g_lis_cardetail[i].nEnB = 0;
 					}

@@ -675,7 +675,7 @@ public class wd_core : MonoBehaviour {
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[69].sValue, XML_DB.g_str_PlatformVer );
 		form.AddField( (string)XML_DB.g_lis_BaseValue_S[153].sValue, hash );
 		
-		WWW www = new WWW( "http://www.gameserver.example/app_db/game/createanonymous.php", form );
+		WWW www = new WWW( "https://www.gameserver.example/app_db/game/createanonymous.php", form );
 		yield return www;	
 		if ( !string.IsNullOrEmpty( www.error ) ){
 			g_igui_wd.container39.passive = false;

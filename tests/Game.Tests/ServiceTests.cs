@@ -146,6 +146,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void GemBuyIsPassiveInTheAdCooldownOnlyWhileTheGemsAreShort()
+		{
+			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
+			Run("frames 200\nclick button188\nframes 200\nclick button61\nframes 60\nclick button87\nframes 2\nclick button5\nframes 2\nclick button74\nframes 2\n");
+			try
+			{
+				// An ad gift a moment ago started the cooldown.
+				XML_DB.g_l_interstitalAdv = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
+				Assert.Contains("passive=True", Run("click button186\nframes 2\nshow button104\n"));
+				Assert.True(XML_DB.Value_Change(0, XML_DB.g_lis_BaseValue_I[10].nValue, 0));
+				Assert.Contains("passive=False", Run("click button186\nframes 2\nshow button104\n"));
+			}
+			finally { XML_DB.g_l_interstitalAdv = 0; }
+		}
+
+		[Fact]
 		public void UnlockByAdShowsTheLoadingCountdownAndLeavesTheTrackLocked()
 		{
 			SceneLoop.Start(PlayerRun.NewDataDir(), m_server.Url);
